@@ -1,0 +1,10 @@
+namespace rensato.rxw
+{
+    public class rxwUtils
+    {
+        public rxwUtils()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using Lis;
+
+[StructLayout(LayoutKind.Sequential, Size=8) , NativeCppClass]
+internal struct ObjectRef
+{
+	[StructLayout(LayoutKind.Sequential, Size=16) , NativeCppClass]
+	internal struct Buffer
+	{private int index;
+	}
+	[StructLayout(LayoutKind.Sequential, Size=16) , NativeCppClass]
+	internal struct reallocator
+	{private long seg;
+	}
+	
+	private long pBuffer;
+
+
+    [SpecialName]
+    unsafe public static void CopyFrom(ObjectRef* A_0, ObjectRef* A_1)
+    {
+        Module1.emq(A_0, A_1);
+    }
+
+    [SpecialName]
+    unsafe public static void Destroy(ObjectRef* A_0)
+    {
+        Module1.ems(A_0);
+    }
+}
