@@ -10,7 +10,7 @@ namespace LanlaZa.EditorInput
    /// <summary>
    /// Encapsulates options used during entity selection user input operations.
    /// </summary>
-   public class PromptEntityOptions : PromptEditorOptions
+   public partial class PromptEntityOptions : PromptEditorOptions
    {
       #region variables
 
