@@ -4,6 +4,8 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Windows.Forms;
 
+namespace Lis;
+
 partial class Module1
 {
     unsafe internal static void DestroyRange(std.AllocatorVl* first, std.AllocatorVl* last, std.ComparerBg comparer)

@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Security;
+using std;
+
+namespace Lis;
 
 internal unsafe partial class Module1
 {

@@ -10,6 +10,8 @@ using System.Security;
 using System.Threading;
 using g;
 
+namespace Lis;
+
 internal partial class Module1
 {
     [FixedAddressValueType]

@@ -8,6 +8,7 @@ using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Teigha.LayerManager;
 using Teigha.Runtime;
+using Lis;
 
 namespace rensato.rxw
 {
