@@ -2,6 +2,7 @@
 // a drawing is a Database holding its objects by handle, and the layers they lie on.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
@@ -26,7 +27,7 @@ namespace Teigha.DatabaseServices
         public override string ToString() { return "(" + Handle + ")"; }
     }
 
-    public class DBObject : RXObject
+    public class DBObject : Teigha.GraphicsInterface.Drawable
     {
         public ObjectId ObjectId { get; internal set; }
         public Database Database { get { return ObjectId.Database; } }
@@ -41,10 +42,9 @@ namespace Teigha.DatabaseServices
     {
     }
 
-    public class Database : RXObject
+    public partial class Database : RXObject
     {
         readonly Dictionary<long, DBObject> m_objects = new Dictionary<long, DBObject>();
-        readonly Dictionary<string, bool> m_layers = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase) { { "0", false } };
         long m_nextHandle = 1;
 
         /// <summary>Adds an object to the drawing and gives it its id.</summary>
@@ -68,14 +68,24 @@ namespace Teigha.DatabaseServices
         }
 
         /// <summary>Adds a layer, or changes whether it is locked.</summary>
-        public void SetLayer(string name, bool isLocked) { m_layers[name] = isLocked; }
+        public void SetLayer(string name, bool isLocked)
+        {
+            LayerTable table = (LayerTable)GetObject(LayerTableId);
+            LayerTableRecord layer = (LayerTableRecord)GetObject(table[name]);
+            if (layer == null)
+                table.Add(layer = new LayerTableRecord { Name = name });
+            layer.IsLocked = isLocked;
+        }
 
-        public IEnumerable<string> LayerNames { get { return m_layers.Keys; } }
+        public IEnumerable<string> LayerNames
+        {
+            get { return ((LayerTable)GetObject(LayerTableId)).Select(id => ((LayerTableRecord)GetObject(id)).Name); }
+        }
 
         public bool IsLayerLocked(string name)
         {
-            bool locked;
-            return m_layers.TryGetValue(name, out locked) && locked;
+            LayerTableRecord layer = (LayerTableRecord)GetObject(((LayerTable)GetObject(LayerTableId))[name]);
+            return layer != null && layer.IsLocked;
         }
     }
 }
