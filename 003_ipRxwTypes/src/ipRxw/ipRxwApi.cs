@@ -191,5 +191,10 @@ namespace rensato.rxw
             return (promptStatus)Module1.icedRestorePreviousUCS();
         }
 
+        public retcode colorDialog(int flags, Teigha.Colors.Color current, ref Teigha.Colors.Color result, IntPtr hwndParent)
+        {
+            return (retcode)CadHost.Host.ColorDialog(ref result);
+        }
+
     }
 }

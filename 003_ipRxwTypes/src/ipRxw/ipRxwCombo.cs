@@ -110,6 +110,48 @@ namespace rensato.rxw
             }
         }
 
+        protected void Initialize_Layer()
+        {
+            AddTableNames(m_pDb.LayerTableId);
+        }
+
+        protected void Initialize_LType()
+        {
+            AddTableNames(m_pDb.LinetypeTableId);
+        }
+
+        protected void Initialize_TStyle()
+        {
+            AddTableNames(m_pDb.TextStyleTableId);
+        }
+
+        protected void Initialize_DStyle()
+        {
+            AddTableNames(m_pDb.DimStyleTableId);
+        }
+
+        protected void Initialize_MLeaderStyle()
+        {
+            using (Transaction tr = m_pDb.TransactionManager.StartTransaction())
+            {
+                DBDictionary styles = (DBDictionary)tr.GetObject(m_pDb.MLeaderStyleDictionaryId, OpenMode.ForRead);
+                foreach (DBDictionaryEntry entry in styles)
+                    this.Items.Add(entry.Key);
+                tr.Commit();
+            }
+        }
+
+        private void AddTableNames(ObjectId tableId)
+        {
+            using (Transaction tr = m_pDb.TransactionManager.StartTransaction())
+            {
+                SymbolTable table = (SymbolTable)tr.GetObject(tableId, OpenMode.ForRead);
+                foreach (ObjectId id in table)
+                    this.Items.Add(((SymbolTableRecord)tr.GetObject(id, OpenMode.ForRead)).Name);
+                tr.Commit();
+            }
+        }
+
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool disposing)
         {

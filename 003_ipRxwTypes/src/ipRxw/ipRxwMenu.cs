@@ -41,6 +41,12 @@ namespace rensato.rxw
             initBmp();
         }
 
+        private void initBmp()
+        {
+            for (int i = 0; i < m_arGifPaths.Length; i++)
+                m_arGifPaths[i] = string.Empty;
+        }
+
         unsafe private void ReleaseParam()
         {
             void* param = m_param;

@@ -15,7 +15,7 @@ namespace rensato.rxw
 			{
 				return OdDb.UnitsValue.kUnitsUndefined;
 			}
-			return Module1.eya(0L);
+			return Module1.eya((OdDbObject*)handle);
 		}
 
 		public unsafe void setInsertUnits(OdDb.UnitsValue value)
@@ -23,7 +23,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exz(0L, value);
+				Module1.exz((OdDbObject*)handle, value);
 			}
 		}
 
@@ -35,7 +35,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exy(0L);
+			return Module1.exy((OdDbObject*)handle);
 		}
 
 		public unsafe void setAnyScale([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -43,7 +43,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exx(0L, value);
+				Module1.exx((OdDbObject*)handle, value);
 			}
 		}
 
@@ -55,7 +55,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exw(0L);
+			return Module1.exw((OdDbObject*)handle);
 		}
 
 		public unsafe void setExplodable([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -63,7 +63,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exv(0L, value);
+				Module1.exv((OdDbObject*)handle, value);
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace rensato.rxw
 			{
 				return 1.0;
 			}
-			return Module1.exs(0L);
+			return Module1.exs((OdDbObject*)handle);
 		}
 
 		public unsafe void setIRefRatio(double value)
@@ -95,7 +95,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exr(0L, value);
+				Module1.exr((OdDbObject*)handle, value);
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exo(0L);
+			return Module1.exo((OdDbObject*)handle);
 		}
 
 		public unsafe void setWithoutIRef([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -115,7 +115,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exn(0L, value);
+				Module1.exn((OdDbObject*)handle, value);
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exm(0L);
+			return Module1.exm((OdDbObject*)handle);
 		}
 
 		public unsafe void setColorByLayer([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -135,7 +135,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exl(0L, value);
+				Module1.exl((OdDbObject*)handle, value);
 			}
 		}
 
@@ -147,7 +147,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exk(0L);
+			return Module1.exk((OdDbObject*)handle);
 		}
 
 		public unsafe void setShowInvisible([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -155,7 +155,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exj(0L, value);
+				Module1.exj((OdDbObject*)handle, value);
 			}
 		}
 
@@ -164,7 +164,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForRead, ref handle))
 			{
-				Module1.exg(0L, false);
+				Module1.exg((OdDbObject*)handle, false);
 			}
 		}
 
@@ -175,7 +175,7 @@ namespace rensato.rxw
 			{
 				return 0u;
 			}
-			return Module1.exe(0L);
+			return Module1.exe((OdDbObject*)handle);
 		}
 
 		[HandleProcessCorruptedStateExceptions]

@@ -100,6 +100,39 @@ namespace rensato.rxw
             }
         }
 
+        private static readonly string[] s_StandardColors = { "Red", "Yellow", "Green", "Cyan", "Blue", "Magenta", "White" };
+
+        protected void Initialize()
+        {
+            if (!m_bInitialized)
+            {
+                m_ByLayerStr = "ByLayer";
+                m_ByBlockStr = "ByBlock";
+                base.Items.Add(m_ByLayerStr);
+                base.Items.Add(m_ByBlockStr);
+                base.Items.AddRange(s_StandardColors);
+                base.Items.Add("Select Color...");
+                base.SelectedIndex = 0;
+                m_SelectedColor = Color.FromNames(m_ByLayerStr, "");
+                m_bInitialized = true;
+            }
+        }
+
+        protected string GetColorName(Color color, bool b)
+        {
+            switch (color.ColorMethod)
+            {
+                case ColorMethod.ByLayer:
+                    return m_ByLayerStr;
+                case ColorMethod.ByBlock:
+                    return m_ByBlockStr;
+                case ColorMethod.ByAci:
+                    return color.ColorIndex <= s_StandardColors.Length ? s_StandardColors[color.ColorIndex - 1] : "Color " + color.ColorIndex;
+                default:
+                    return color.ColorName;
+            }
+        }
+
         private void UnmanagedDispose()
         {
         }
@@ -236,6 +269,18 @@ namespace rensato
 
         public RxwEntity()
         {
+        }
+
+        protected bool openData(OpenMode mode, ref IntPtr handle)
+        {
+            DBObject obj = Id is ObjectId ? CadHost.Host.Open((ObjectId)Id, mode) : null;
+            handle = obj == null ? IntPtr.Zero : obj.UnmanagedObject;
+            return obj != null;
+        }
+
+        protected bool openData(OdDb.OpenMode mode, ref IntPtr handle)
+        {
+            return openData((OpenMode)mode, ref handle);
         }
 
         public void Dispose()
@@ -389,7 +434,7 @@ namespace rensato.rxw
                 return 0;
             }
 
-            double ret = Module1.ewr(null);
+            double ret = Module1.ewr((ipRxInternalReference*)objId);
             return ret;
         }
 
@@ -402,7 +447,7 @@ namespace rensato.rxw
                 return OdResult.eWrongObjectType;
             }
 
-            OdResult ret = Module1.ewq(null, val);
+            OdResult ret = Module1.ewq((ipRxInternalReference*)objId, val);
             return ret;
         }
 
@@ -415,7 +460,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.ewp(null);
+            bool ret = Module1.ewp((ipRxInternalReference*)objId);
             return ret;
         }
 
@@ -425,7 +470,7 @@ namespace rensato.rxw
 
             if (openData(OdDb.OpenMode.kForWrite, ref objId))
             {
-                Module1.ewo(null, isDraw);
+                Module1.ewo((ipRxInternalReference*)objId, isDraw);
             }
         }
 
@@ -438,7 +483,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.ewn(null);
+            bool ret = Module1.ewn((ipRxInternalReference*)objId);
             return ret;
         }
 
@@ -448,7 +493,7 @@ namespace rensato.rxw
 
             if (openData(OdDb.OpenMode.kForWrite, ref objId))
             {
-                Module1.ewm(null, isUseRefColor);
+                Module1.ewm((ipRxInternalReference*)objId, isUseRefColor);
             }
         }
 
@@ -461,7 +506,7 @@ namespace rensato.rxw
                 return -5001;
             }
 
-            int ret = Module1.ewh(null);
+            int ret = Module1.ewh((ipRxInternalReference*)objId);
             return ret;
         }
 
@@ -474,7 +519,7 @@ namespace rensato.rxw
                 return -5001;
             }
 
-            int ret = Module1.ewg(null, value);
+            int ret = Module1.ewg((ipRxInternalReference*)objId, value);
             return ret;
         }
 
@@ -487,7 +532,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.ewf(null);
+            bool ret = Module1.ewf((ipRxInternalReference*)objId);
             return ret;
         }
     }
@@ -533,6 +578,10 @@ namespace rensato.rxw
         }
 
         protected SelectionSet()
+        {
+        }
+
+        public SelectionSet(Database pDb) : this(pDb.UnmanagedObject)
         {
         }
 
