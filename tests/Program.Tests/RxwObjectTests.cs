@@ -25,7 +25,7 @@ namespace Program.Tests
             public override dragStatus sampler()
             {
                 Samples.Add(Host.CursorPoint);
-                SeenDragging += new rxwState().isDragging();
+                SeenDragging += new rxwState().isDragging() + LanlaZa.NativeMethods.IsDragging();
                 return Samples.Count == 2 ? dragStatus.kNoChange : Answer;
             }
 
@@ -55,7 +55,7 @@ namespace Program.Tests
                 Assert.Equal(dragStatus.kNormal, jig.dragIt());
                 Assert.Equal(new[] { new Point3d(1, 0, 0), new Point3d(2, 0, 0), new Point3d(3, 0, 0) }, jig.Samples);
                 Assert.Equal(2, jig.Updates);
-                Assert.Equal(3, jig.SeenDragging);
+                Assert.Equal(6, jig.SeenDragging);
                 Assert.Equal(0, new rxwState().isDragging());
                 Assert.Equal(drawn + 4, Host.Drawn);
                 Assert.Equal(2, jig.getLastInputDataSource());
