@@ -21,10 +21,10 @@ namespace LanlaZa.Example
       static void Main()
       {
          Database database = new Database();
-         database.SetLayer("Locked", true);
          database.AddDBObject(new Line());
          database.AddDBObject(new Circle());
          database.AddDBObject(new Circle { Layer = "Locked" });
+         database.SetLayer("Locked", true);
          Console.WriteLine("Drawing: 1 line, 2 circle, 3 circle on the locked layer \"Locked\".");
 
          Editor editor = new Document(database).Editor;

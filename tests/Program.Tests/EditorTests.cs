@@ -23,10 +23,10 @@ namespace Program.Tests
 
         public EditorTests()
         {
-            m_database.SetLayer("Locked", true);
             m_database.AddDBObject(new Line());                    // 1
             m_database.AddDBObject(new Arc());                     // 2
             m_database.AddDBObject(new Arc { Layer = "Locked" }); // 3
+            m_database.SetLayer("Locked", true);
             Console.SetOut(m_output);
         }
 
