@@ -47,11 +47,19 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void MoreTitlesThanPagesLeavesTheFileUnchanged()
+        public void MoreTitlesThanPagesLeavesTheFileUnchangedAndFails()
         {
             byte[] before = File.ReadAllBytes(path);
 
-            Run(path, "1", "2", "3", "4");
+            try
+            {
+                Run(path, "1", "2", "3", "4");
+                Assert.Equal(1, Environment.ExitCode);
+            }
+            finally
+            {
+                Environment.ExitCode = 0;
+            }
 
             Assert.Equal(before, File.ReadAllBytes(path));
         }

@@ -16,7 +16,7 @@ namespace ConsoleApplication1
             try
             {
                 // 1. Open the PDF file.
-                org.pdfclown.files.File file = new org.pdfclown.files.File(args[0]);
+                using org.pdfclown.files.File file = new org.pdfclown.files.File(args[0]);
 
                 // 2. Get the PDF document.
                 org.pdfclown.documents.Document document = file.Document;
@@ -42,14 +42,17 @@ namespace ConsoleApplication1
                 file.Save(args[0] + ".tmp", org.pdfclown.files.SerializationModeEnum.Standard);
                 file.Dispose();
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+                Console.Error.WriteLine(ex.Message);
+                Environment.ExitCode = 1;
                 return;
             }
             System.IO.FileInfo info = new FileInfo(args[0] + ".tmp");
             if (info.Exists)
             {
                 info.CopyTo(args[0], true);
+                info.Delete();
             }
         }
 
