@@ -109,6 +109,12 @@ namespace Program.Tests
             PromptEntityOptions exact = EntityOptions();
             exact.AddAllowedClass(typeof(Curve), true);
             Assert.Equal(PromptStatus.Cancel, editor.GetEntity(exact).Status);
+
+            PromptEntityOptions removed = EntityOptions();
+            removed.AddAllowedClass(typeof(Line), true);
+            removed.AddAllowedClass(typeof(Curve), false);
+            removed.RemoveAllowedClass(typeof(Curve));
+            Assert.Equal(1, EditorWith("2\n1\n").GetEntity(removed).ObjectId.Handle);
         }
 
         [Fact]

@@ -124,7 +124,7 @@ namespace LanlaZa.EditorInput
 
       /// <summary>
       /// Starts a user interaction from a WPF window: the window is hidden and its
-      /// owner enabled until <see cref="EditorUserInteraction.End"/> is called.
+      /// owner enabled until <see cref="EditorUserInteraction.End"/> or Dispose is called.
       /// </summary>
       /// <param name="window">The active window that asks for the interaction.</param>
       /// <returns>The interaction to end when the user input is done.</returns>

@@ -104,6 +104,11 @@ namespace LanlaZa.EditorInput
       {
          if (disposing)
          {
+            if (!mblnDisposed && this.mobjWindow != null)
+            {
+               EnableWindow(this.mptrOwner, this.mblnEnable);
+               this.mobjWindow.Visibility = Visibility.Visible;
+            }
             mblnDisposed = true;
          }
       }

@@ -105,14 +105,17 @@ namespace LanlaZa.EditorInput
       }
 
       /// <summary>
-      /// Clears the allowed entity types.
+      /// Removes an allowed entity type.
       /// </summary>
       /// <param name="type">The entity type.</param>
       public void RemoveAllowedClass(Type type)
       {
          this.throwIfReadOnly();
-         if (m_allowedClasses != null)
-            m_allowedClasses.Clear();
+         RXClass rxClass = RXObject.GetClass(type);
+         if (m_allowedClasses != null && rxClass != null)
+            for (int i = m_allowedClasses.Count - 1; i >= 0; i--)
+               if (((AllowedClass)m_allowedClasses[i]).ClassToMatch.UnmanagedObject == rxClass.UnmanagedObject)
+                  m_allowedClasses.RemoveAt(i);
       }
 
       /// <summary>
