@@ -70,6 +70,11 @@ namespace Program.Tests
                 Assert.Equal(40, picked.ColorIndex);
                 Assert.Equal("Color 40", combo.SelectedItem);
                 Assert.Equal(12, combo.Items.Count);
+
+                combo.SelectedIndex = combo.Items.Count - 1;
+                Assert.Equal(40, combo.GetSelectedColor().ColorIndex);
+                Assert.Equal("Color 40", combo.SelectedItem);
+                Assert.Equal(12, combo.Items.Count);
             }
         }
     }

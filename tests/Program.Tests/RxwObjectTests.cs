@@ -153,12 +153,15 @@ namespace Program.Tests
             rxwTag tag = new rxwTag();
             Host.ScheduledUpdates.Clear();
             Assert.False(tag.updateScheduler());
-            d.updateTargetEntity(true);
+            d.updateTargetEntity(false);
             Assert.Equal(2, Host.ScheduledUpdates.Count);
             int regens = Host.Regens;
             Assert.True(tag.updateScheduler());
             Assert.Equal(regens + 2, Host.Regens);
             Assert.False(tag.updateScheduler());
+            d.updateTargetEntity(true);
+            Assert.Equal(regens + 4, Host.Regens);
+            Assert.Empty(Host.ScheduledUpdates);
         }
 
         [Fact]

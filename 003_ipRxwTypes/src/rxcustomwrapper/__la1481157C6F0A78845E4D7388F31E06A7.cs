@@ -31,7 +31,7 @@ namespace rensato.rxw
 		public unsafe bool anyScale()
 		{
 			IntPtr handle = IntPtr.Zero;
-			if (!openData(OpenMode.ForWrite, ref handle))
+			if (!openData(OpenMode.ForRead, ref handle))
 			{
 				return false;
 			}
@@ -164,7 +164,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForRead, ref handle))
 			{
-				Module1.exg((OdDbObject*)handle, false);
+				Module1.exg((OdDbObject*)handle, value);
 			}
 		}
 

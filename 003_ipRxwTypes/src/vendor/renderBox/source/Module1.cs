@@ -142,7 +142,7 @@ internal partial class Module1
 
     internal static unsafe int TryAddInt32(int* ptResult, int tLeft, int tRight)
     {
-        if (int.MaxValue - tLeft < tRight)
+        if (tLeft > 0 ? int.MaxValue - tLeft < tRight : int.MinValue - tLeft > tRight)
             return -2147024362;
 
         *ptResult = tLeft + tRight;

@@ -155,7 +155,7 @@ namespace rensato.rxw
             ipRxwApi rxwApi = new ipRxwApi();
             IntPtr zero = new IntPtr(0);
             retcode code = rxwApi.colorDialog(0, m_SelectedColor, ref aCol, zero);
-            return retcode.IP_NORM;
+            return code;
         }
 
         protected void HandleSelectedColor()
