@@ -40,7 +40,6 @@ namespace ConsoleApplication1
 
                 // 8. Serialize the PDF file!
                 file.Save(args[0] + ".tmp", org.pdfclown.files.SerializationModeEnum.Standard);
-                file.Dispose();
             }
             catch(Exception ex)
             {

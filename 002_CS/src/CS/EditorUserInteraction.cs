@@ -84,12 +84,6 @@ namespace LanlaZa.EditorInput
       {
          if (!this.mblnDisposed)
          {
-            if (this.mobjWindow != null)
-            {
-               EnableWindow(this.mptrOwner, this.mblnEnable);
-               this.mobjWindow.Visibility = Visibility.Visible;
-            }
-
             this.Dispose();
          }
       }
