@@ -266,7 +266,7 @@ internal unsafe partial class Module1
     {
         if (bytes >= 4096ul)
         {
-            return dce(bytes);
+            return AllocateAligned(bytes);
         }
         if (bytes != 0ul)
         {
@@ -277,12 +277,12 @@ internal unsafe partial class Module1
 
     internal static void ReleaseInvalidIndexError(OdError_InvalidIndex* error)
     {
-        eij((OdError*)error);
+        DestroyOdError((OdError*)error);
     }
 
     internal static OdError_InvalidIndex* CopyInvalidIndexError(OdError_InvalidIndex* target, OdError_InvalidIndex* source)
     {
-        eik((OdError*)target, (OdError*)source);
+        ConstructOdError((OdError*)target, (OdError*)source);
         return target;
     }
 
@@ -327,12 +327,12 @@ internal unsafe partial class Module1
 
     internal static void ReleaseLg(ListNodeLg* node)
     {
-        ekd((LinePattern*)node);
+        DestroyLinePattern((LinePattern*)node);
     }
 
     internal static ListNodeLg* CopyLg(ListNodeLg* target, ListNodeLg* source)
     {
-        ekc((LinePattern*)target, (LinePattern*)source);
+        ConstructLinePattern((LinePattern*)target, (LinePattern*)source);
         return target;
     }
 
@@ -372,12 +372,12 @@ internal unsafe partial class Module1
 
     internal static IcEdObjectsListDrawable* GetDrawableFromLg(ListNodeLg* node)
     {
-        return ekh((LinePattern*)node);
+        return GetLinePatternDrawable((LinePattern*)node);
     }
 
     internal static ListNodeLg* ReleaseListLg(ListNodeLg* node)
     {
-        eki((LinePattern*)node);
+        ReleaseLinePattern((LinePattern*)node);
         return node;
     }
 
@@ -402,12 +402,12 @@ internal unsafe partial class Module1
 
     internal static void ReleaseSphere(OdGeSphere* sphere)
     {
-        epa((OdGeEntity3d*)sphere);
+        DestroyGeEntity3d((OdGeEntity3d*)sphere);
     }
 
     internal static void ReleaseSurface(OdGeSurface* surface)
     {
-        epa((OdGeEntity3d*)surface);
+        DestroyGeEntity3d((OdGeEntity3d*)surface);
     }
 
     internal static OdGsCullingPrimitive.PrimitiveType OrientedBoxPrimitiveType(CullingOrientedBox* box)
@@ -417,7 +417,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseBoundBlock(OdGeBoundBlock3d* block)
     {
-        epa((OdGeEntity3d*)block);
+        DestroyGeEntity3d((OdGeEntity3d*)block);
     }
 
     internal static OdSiShape* NullShape(OdSiShape* shape)
@@ -436,7 +436,7 @@ internal unsafe partial class Module1
         OdSi.Volume* shape;
         try
         {
-            shape = memory != null ? dfb(memory, volume) : null;
+            shape = memory != null ? ConstructVolume(memory, volume) : null;
             constructed = true;
         }
         finally
@@ -514,9 +514,9 @@ internal unsafe partial class Module1
     {
         if (target != right)
         {
-            dif(target);
+            ReleaseNd(target);
             IteratorNd._Copy_tag tag = new IteratorNd._Copy_tag();
-            dld(target, right, tag);
+            CopyNd(target, right, tag);
         }
         return target;
     }
@@ -542,7 +542,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyQk(IteratorQk* iterator)
     {
-        dhn(iterator);
+        ReleaseQk(iterator);
     }
 
     internal static IteratorNa* CopyQkToNa(IteratorQk* source, IteratorNa* target)
@@ -572,7 +572,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyQl(IteratorQl* iterator)
     {
-        dhw(iterator);
+        ReleaseQl(iterator);
     }
 
     internal static IteratorNb* CopyQlToNb(IteratorQl* source, IteratorNb* target)
@@ -670,7 +670,7 @@ internal unsafe partial class Module1
 
     internal static NodeWb* AllocateVjNode(ListBaseVj* list)
     {
-        return djz(list, null, null);
+        return CreateVjNode(list, null, null);
     }
 
     internal static void NoOpVjA(ListBaseVj* list)
@@ -730,7 +730,7 @@ internal unsafe partial class Module1
 
     internal static NodeWe* AllocateVmNode(ListBaseVm* list)
     {
-        return dkc(list, null, null);
+        return CreateVmNode(list, null, null);
     }
 
     internal static void NoOpVmA(ListBaseVm* list)
@@ -859,7 +859,7 @@ internal unsafe partial class Module1
 
     internal static IteratorNc* DestroyNc(IteratorNc* iterator)
     {
-        dkn((IteratorXb*)iterator);
+        DestroyXb((IteratorXb*)iterator);
         return iterator;
     }
 
@@ -959,7 +959,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseLayer(AllocatorVi* allocator, CSFXMeta.LAYER* pointer)
     {
-        dmi(pointer);
+        DestroyLayer(pointer);
     }
 
     internal static void FreeWeNode(AllocatorVl* allocator, NodeWe* pointer)
@@ -1039,7 +1039,7 @@ internal unsafe partial class Module1
 
     internal static void* ReleaseLayerStorage(CSFXMeta.LAYER* layer, uint flags)
     {
-        dmi(layer);
+        DestroyLayer(layer);
         if ((flags & 1u) != 0u)
         {
             delete((void*)layer, 128ul);
@@ -1156,7 +1156,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyXg(ListBaseXg* list)
     {
-        dny(list);
+        ReleaseXg(list);
     }
 
     internal static IteratorXh* InitXhNode(IteratorXh* iterator, NodeWe* node, IteratorWf* list)

@@ -63,10 +63,6 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyOdString(OdString* p0);
-
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DestroySelectionSet(rensato.ipRxSelectionSet* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
@@ -88,10 +84,6 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void FreeStringBuffer(std.StringDataAdc* p0);
-
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyIcString(IcString* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
@@ -191,107 +183,107 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void eij(OdError* p0);
+    internal static extern unsafe void DestroyOdError(OdError* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe OdError* eik(OdError* p0, OdError* p1);
+    internal static extern unsafe OdError* ConstructOdError(OdError* p0, OdError* p1);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void ekd(LinePattern* p0);
+    internal static extern unsafe void DestroyLinePattern(LinePattern* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe LinePattern* ekc(LinePattern* p0, LinePattern* p1);
+    internal static extern unsafe LinePattern* ConstructLinePattern(LinePattern* p0, LinePattern* p1);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe IcEdObjectsListDrawable* ekh(LinePattern* p0);
+    internal static extern unsafe IcEdObjectsListDrawable* GetLinePatternDrawable(LinePattern* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void eki(LinePattern* p0);
+    internal static extern unsafe void ReleaseLinePattern(LinePattern* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void epa(OdGeEntity3d* p0);
+    internal static extern unsafe void DestroyGeEntity3d(OdGeEntity3d* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe OdSi.Volume* dfb(OdSi.Volume* p0, OdSi.Volume* p1);
+    internal static extern unsafe OdSi.Volume* ConstructVolume(OdSi.Volume* p0, OdSi.Volume* p1);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void dif(std.IteratorNd* p0);
+    internal static extern unsafe void ReleaseNd(std.IteratorNd* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void dld(std.IteratorNd* p0, std.IteratorNd* p1, std.IteratorNd._Copy_tag p2);
+    internal static extern unsafe void CopyNd(std.IteratorNd* p0, std.IteratorNd* p1, std.IteratorNd._Copy_tag p2);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void dhn(std.IteratorQk* p0);
+    internal static extern unsafe void ReleaseQk(std.IteratorQk* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void dhw(std.IteratorQl* p0);
+    internal static extern unsafe void ReleaseQl(std.IteratorQl* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.NodeWb* djz(std.ListBaseVj* p0, std.NodeWb* p1, std.NodeWb* p2);
+    internal static extern unsafe std.NodeWb* CreateVjNode(std.ListBaseVj* p0, std.NodeWb* p1, std.NodeWb* p2);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe std.NodeWe* dkc(std.ListBaseVm* p0, std.NodeWe* p1, std.NodeWe* p2);
+    internal static extern unsafe std.NodeWe* CreateVmNode(std.ListBaseVm* p0, std.NodeWe* p1, std.NodeWe* p2);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void dkn(std.IteratorXb* p0);
+    internal static extern unsafe void DestroyXb(std.IteratorXb* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void dmi(CSFXMeta.LAYER* p0);
+    internal static extern unsafe void DestroyLayer(CSFXMeta.LAYER* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void dny(std.ListBaseXg* p0);
+    internal static extern unsafe void ReleaseXg(std.ListBaseXg* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void edv(ATL.akz* p0);
+    internal static extern unsafe void DestroyAkz(ATL.akz* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern bool egb();
+    internal static extern bool HasPerProcess();
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern bool egc();
+    internal static extern bool HasNative();
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void egf();
+    internal static extern void InitializeDefaultDomain();
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void egt(LanguageSupport* p0);
+    internal static extern unsafe void InitializeNativeModule(LanguageSupport* p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void egw();
+    internal static extern void UninitializeDefaultDomain();
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void ehi(object p0);
+    internal static extern void SetLockHandle(object p0);
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern object ehj();
+    internal static extern object GetLockObject();
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void ehk();
+    internal static extern void FreeLockHandle();
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]

@@ -13,26 +13,26 @@ internal unsafe partial class Module1
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
 
     [FixedAddressValueType]
-    internal static bool cuw;
+    internal static bool ShutdownStarted;
 
     [FixedAddressValueType]
-    internal static bool cuy;
+    internal static bool InitializedPerProcess;
 
     [FixedAddressValueType]
-    internal static int cuz;
+    internal static int DomainCount;
 
     [FixedAddressValueType]
-    internal static bool cvb;
+    internal static bool InitializedNativeFromCctor;
 
     [FixedAddressValueType]
-    internal static bool cve;
+    internal static bool InitializedNative;
 
-    internal static delegate*<void>* cxd;
+    internal static delegate*<void>* __onexitbegin_m;
 
-    internal static delegate*<void>* cxh;
+    internal static delegate*<void>* __onexitend_m;
 
     [FixedAddressValueType]
-    internal static ulong cxe;
+    internal static ulong __exit_list_size;
 
     internal static void* @new(ulong size)
     {
@@ -47,22 +47,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void* elk(ulong size)
-    {
-        return @new(size);
-    }
-
-    internal static void ekn(ipRxwInternalJig* p)
-    {
-        delete(p, 40ul);
-    }
-
     internal static void* AllocateAligned(ulong size)
-    {
-        return @new(size);
-    }
-
-    internal static void* dce(ulong size)
     {
         return @new(size);
     }
@@ -113,85 +98,85 @@ internal unsafe partial class Module1
         *p = null;
     }
 
-    internal static OdString* eid(OdString* A_0, OdString* A_1)
+    internal static OdString* AssignOdString(OdString* A_0, OdString* A_1)
     {
         AssignOwned((void**)A_0, (void**)A_1, 0);
         return A_0;
     }
 
-    internal static void eif(OdString* A_0)
+    internal static void DestroyOdString(OdString* A_0)
     {
         ReleaseOwned((void**)A_0);
     }
 
-    internal static IcString* elj(IcString* A_0, IcString* A_1)
+    internal static IcString* AssignIcString(IcString* A_0, IcString* A_1)
     {
         AssignOwned((void**)A_0, (void**)A_1, 1);
         return A_0;
     }
 
-    internal static void eli(IcString* A_0)
+    internal static void DestroyIcString(IcString* A_0)
     {
         ReleaseOwned((void**)A_0);
     }
 
-    internal static CoordinateBlock* eqk(CoordinateBlock* A_0, CoordinateBlock* A_1)
+    internal static CoordinateBlock* AssignCoordinateBlock(CoordinateBlock* A_0, CoordinateBlock* A_1)
     {
         AssignOwned((void**)A_0, (void**)A_1, 2);
         return A_0;
     }
 
-    internal static void eil(CoordinateBlock* A_0)
+    internal static void DestroyCoordinateBlock(CoordinateBlock* A_0)
     {
         ReleaseOwned((void**)A_0);
     }
 
-    internal static ObjectRef* emq(ObjectRef* A_0, ObjectRef* A_1)
+    internal static ObjectRef* AssignObjectRef(ObjectRef* A_0, ObjectRef* A_1)
     {
         AssignOwned((void**)A_0, (void**)A_1, 2);
         return A_0;
     }
 
-    internal static void ems(ObjectRef* A_0)
+    internal static void DestroyObjectRef(ObjectRef* A_0)
     {
         ReleaseOwned((void**)A_0);
     }
 
-    internal static ATL.Sequence* emr(ATL.Sequence* A_0, ATL.Sequence* A_1)
+    internal static ATL.Sequence* AssignSequence(ATL.Sequence* A_0, ATL.Sequence* A_1)
     {
         AssignOwned((void**)A_0, (void**)A_1, 2);
         return A_0;
     }
 
-    internal static void epg(ATL.Sequence* A_0)
+    internal static void DestroySequence(ATL.Sequence* A_0)
     {
         ReleaseOwned((void**)A_0);
     }
 
-    internal static Arena* eul(Arena* A_0, Arena* A_1)
+    internal static Arena* AssignArena(Arena* A_0, Arena* A_1)
     {
         AssignOwned((void**)A_0, (void**)A_1, 2);
         return A_0;
     }
 
-    internal static void euk(Arena* A_0)
+    internal static void DestroyArena(Arena* A_0)
     {
         ReleaseOwned((void**)A_0);
     }
 
-    internal static SmartHandle* ewe(SmartHandle* A_0, SmartHandle* A_1)
+    internal static SmartHandle* AssignSmartHandle(SmartHandle* A_0, SmartHandle* A_1)
     {
         long* imp = *(long**)A_1;
         if (imp != null)
         {
             (*imp)++;
         }
-        ewd(A_0);
+        ReleaseSmartHandle(A_0);
         *(long**)A_0 = imp;
         return A_0;
     }
 
-    internal static void ewd(SmartHandle* A_0)
+    internal static void ReleaseSmartHandle(SmartHandle* A_0)
     {
         long* imp = *(long**)A_0;
         if (imp != null && --(*imp) == 0L)
@@ -201,31 +186,31 @@ internal unsafe partial class Module1
         *(long**)A_0 = null;
     }
 
-    internal static OdDbHandle* eqx(OdDbHandle* A_0, OdDbHandle* A_1)
+    internal static OdDbHandle* AssignOdDbHandle(OdDbHandle* A_0, OdDbHandle* A_1)
     {
         *A_0 = *A_1;
         return A_0;
     }
 
-    internal static OdGePoint2d* eoz(OdGePoint2d* A_0, OdGePoint2d* A_1)
+    internal static OdGePoint2d* AssignPoint2d(OdGePoint2d* A_0, OdGePoint2d* A_1)
     {
         *A_0 = *A_1;
         return A_0;
     }
 
-    internal static OdGePoint3d* eld(OdGePoint3d* A_0, OdGePoint3d* A_1)
+    internal static OdGePoint3d* AssignPoint3d(OdGePoint3d* A_0, OdGePoint3d* A_1)
     {
         *A_0 = *A_1;
         return A_0;
     }
 
-    internal static OdGeVector2d* eqm(OdGeVector2d* A_0, OdGeVector2d* A_1)
+    internal static OdGeVector2d* AssignVector2d(OdGeVector2d* A_0, OdGeVector2d* A_1)
     {
         *A_0 = *A_1;
         return A_0;
     }
 
-    internal static OdGeVector3d* eoy(OdGeVector3d* A_0, OdGeVector3d* A_1)
+    internal static OdGeVector3d* AssignVector3d(OdGeVector3d* A_0, OdGeVector3d* A_1)
     {
         *A_0 = *A_1;
         return A_0;

@@ -151,7 +151,7 @@ internal partial class Module1
 
     internal static unsafe void FreeAkz(ATL.akz* a)
     {
-        edv(a);
+        DestroyAkz(a);
     }
 
     internal static int AlignUp(int n, uint nAlign)
@@ -228,46 +228,46 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static bool IsManagedStartupPending()
     {
-        return (egb() && !cuy) ||
-               (egc() && !cve && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
+        return (HasPerProcess() && !InitializedPerProcess) ||
+               (HasNative() && !InitializedNative && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized);
     }
 
     internal static bool IsShutdownStarted()
     {
-        return cuw;
+        return ShutdownStarted;
     }
 
-    internal static void ClearCva()
+    internal static void ClearExitRegistered()
     {
         ExitRegistered = 0;
     }
 
-    internal static void ClearCur()
+    internal static void ClearUnloadHandled()
     {
         UnloadHandled = 0;
     }
 
-    internal static void ClearCvc()
+    internal static void ClearNativeStartupDone()
     {
         NativeStartupDone = false;
     }
 
-    internal static void ClearCvd()
+    internal static void ClearStartupProgress()
     {
         StartupProgress = (Progress)0;
     }
 
-    internal static void ClearCut()
+    internal static void ClearUnloadProgress()
     {
         UnloadProgress = (Progress)0;
     }
 
-    internal static void ClearCvf()
+    internal static void ClearShutdownProgress()
     {
         ShutdownProgress = (Progress)0;
     }
 
-    internal static void ClearCuv()
+    internal static void ClearExitProgress()
     {
         ExitProgress = (Progress)0;
     }
@@ -276,7 +276,7 @@ internal partial class Module1
     internal static unsafe void InitializeDefaultAppDomain(LanguageSupport* error)
     {
         WriteHandleString((NativeHandle*)error, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        egf();
+        InitializeDefaultDomain();
     }
 
     [SecurityCritical]
@@ -297,15 +297,15 @@ internal partial class Module1
     internal static unsafe int RunExitCallbacks(void* cookie)
     {
         _exit_callback();
-        cuy = false;
-        if (cvb)
+        InitializedPerProcess = false;
+        if (InitializedNativeFromCctor)
         {
             _cexit();
             __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-            cvb = false;
+            InitializedNativeFromCctor = false;
         }
 
-        cve = false;
+        InitializedNative = false;
         return 0;
     }
 
@@ -316,10 +316,10 @@ internal partial class Module1
     {
         if (ExitRegistered != 0 && Interlocked.Exchange(ref UnloadHandled, 1) == 0)
         {
-            bool isLast = Interlocked.Decrement(ref cuz) == 0;
+            bool isLast = Interlocked.Decrement(ref DomainCount) == 0;
             RunAppExitCallback();
             if (isLast)
-                egw();
+                UninitializeDefaultDomain();
         }
     }
 
@@ -330,10 +330,10 @@ internal partial class Module1
     {
         try
         {
-            bool isLast = Interlocked.Decrement(ref cuz) == 0;
+            bool isLast = Interlocked.Decrement(ref DomainCount) == 0;
             RunAppExitCallback();
             if (isLast)
-                egw();
+                UninitializeDefaultDomain();
         }
         catch (Exception ex)
         {
@@ -374,11 +374,11 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref cuz);
+                Interlocked.Increment(ref DomainCount);
                 flag = true;
             }
 
-            egt(error);
+            InitializeNativeModule(error);
         }
         catch (Exception ex)
         {
@@ -452,14 +452,14 @@ internal partial class Module1
     internal static unsafe void SetSavedValue(object value)
     {
         SavedHandle = null;
-        ehi(value);
+        SetLockHandle(value);
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static bool HasLockObject()
     {
-        return ehj() != null;
+        return GetLockObject() != null;
     }
 
     [DebuggerStepThrough]
@@ -481,21 +481,21 @@ internal partial class Module1
     {
         LockDepth = LockDepth - 1;
         if (LockDepth == 0)
-            ehk();
+            FreeLockHandle();
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static void EnterLock()
     {
-        Monitor.Enter(ehj());
+        Monitor.Enter(GetLockObject());
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static void ExitLock()
     {
-        Monitor.Exit(ehj());
+        Monitor.Exit(GetLockObject());
     }
 
     [DebuggerStepThrough]
@@ -550,9 +550,9 @@ internal partial class Module1
         if (EnsureLockObject() == flag)
         {
             IntPtr buffer = Marshal.AllocHGlobal(256);
-            cxd = (delegate*<void>*)EncodePointer(buffer.ToPointer());
-            cxh = cxd;
-            cxe = 32UL;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(buffer.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32UL;
             result = 1;
         }
 

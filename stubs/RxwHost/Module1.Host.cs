@@ -23,7 +23,7 @@ internal unsafe partial class Module1
         return db == null ? null : (OdDbDatabase*)db.UnmanagedObject.ToPointer();
     }
 
-    internal static int era() { return Host.ProductVersion; }
+    internal static int GetProductVersion() { return Host.ProductVersion; }
 
     internal static int sdsi_starttransaction() { return Host.StartTransaction(); }
 
@@ -31,21 +31,21 @@ internal unsafe partial class Module1
 
     internal static int sdsi_aborttransaction() { return Host.EndTransaction(); }
 
-    internal static OdDbDatabase* eqv(int index)
+    internal static OdDbDatabase* GetProjectDatabase(int index)
     {
         return (uint)index < (uint)Host.Databases.Count ? NativeDb(Host.Databases[index]) : null;
     }
 
-    internal static OdDbDatabase* equ() { return eqv(0); }
+    internal static OdDbDatabase* GetProjectMainDatabase() { return GetProjectDatabase(0); }
 
-    internal static int eqt() { return Host.Databases.Count; }
+    internal static int GetProjectDatabaseCount() { return Host.Databases.Count; }
 
     internal static void* icdbHostApplicationServices()
     {
         return Host.Services == null ? null : Host.Services.UnmanagedObject.ToPointer();
     }
 
-    internal static OdDbDatabase* emw(void* services) { return NativeDb(Wrapped<Services>(services).WorkingDatabase); }
+    internal static OdDbDatabase* GetWorkingDatabase(void* services) { return NativeDb(Wrapped<Services>(services).WorkingDatabase); }
 
     internal static int sdsi_excelConnect() { return Host.ExcelConnect(false); }
 
@@ -110,25 +110,25 @@ internal unsafe partial class Module1
         return Host.ObjectsOf(Wrapped<Database>(db)).OfType<RxArea>().Any(a => a.Kind == kind);
     }
 
-    internal static bool eru(OdDbEntity* e) { return IsArea(e, AreaKind.ByRegion); }
+    internal static bool AreaIsByRegion(OdDbEntity* e) { return IsArea(e, AreaKind.ByRegion); }
 
-    internal static bool ert(OdDbEntity* e) { return IsArea(e, AreaKind.Constant); }
+    internal static bool AreaIsConstant(OdDbEntity* e) { return IsArea(e, AreaKind.Constant); }
 
-    internal static bool ers(OdDbEntity* e) { return IsArea(e, AreaKind.Feature); }
+    internal static bool AreaIsFeature(OdDbEntity* e) { return IsArea(e, AreaKind.Feature); }
 
-    internal static bool err(OdDbEntity* e) { return IsArea(e, AreaKind.Annotative); }
+    internal static bool AreaIsAnnotative(OdDbEntity* e) { return IsArea(e, AreaKind.Annotative); }
 
-    internal static bool erq(OdDbEntity* e) { return IsArea(e, AreaKind.Mixed); }
+    internal static bool AreaIsMixed(OdDbEntity* e) { return IsArea(e, AreaKind.Mixed); }
 
-    internal static bool erp(OdDbEntity* e) { return IsArea(e, AreaKind.View); }
+    internal static bool AreaIsView(OdDbEntity* e) { return IsArea(e, AreaKind.View); }
 
-    internal static bool ero(OdDbObject* o) { return IsArea(o, AreaKind.Sheet); }
+    internal static bool AreaIsSheet(OdDbObject* o) { return IsArea(o, AreaKind.Sheet); }
 
-    internal static bool ero(OdDbEntity* e) { return IsArea(e, AreaKind.Sheet); }
+    internal static bool AreaIsSheet(OdDbEntity* e) { return IsArea(e, AreaKind.Sheet); }
 
-    internal static bool ern(OdDbDatabase* db) { return HasArea(db, AreaKind.View); }
+    internal static bool AreaExistView(OdDbDatabase* db) { return HasArea(db, AreaKind.View); }
 
-    internal static bool erm(OdDbDatabase* db) { return HasArea(db, AreaKind.Sheet); }
+    internal static bool AreaExistSheet(OdDbDatabase* db) { return HasArea(db, AreaKind.Sheet); }
 
     static bool IsTag(void* p, TagKind kind)
     {
@@ -136,15 +136,15 @@ internal unsafe partial class Module1
         return tag != null && tag.Kind == kind;
     }
 
-    internal static bool etu(OdDbEntity* e) { return IsTag(e, TagKind.OIInterval); }
+    internal static bool IsOIIntervalTag(OdDbEntity* e) { return IsTag(e, TagKind.OIInterval); }
 
-    internal static bool ets(OdDbEntity* e) { return IsTag(e, TagKind.Cell); }
+    internal static bool IsCellTag(OdDbEntity* e) { return IsTag(e, TagKind.Cell); }
 
-    internal static bool etq(OdDbDatabase* db) { return Host.RefEditDatabases.Contains(Wrapped<Database>(db)); }
+    internal static bool IsRefEditMode(OdDbDatabase* db) { return Host.RefEditDatabases.Contains(Wrapped<Database>(db)); }
 
     internal static int icedIsDragging() { return Host.IsDragging ? 1 : 0; }
 
-    internal static bool euy() { return Host.RunScheduler(); }
+    internal static bool UpdateTagScheduler() { return Host.RunScheduler(); }
 
     internal static void icSetInputControls(int mode) { Host.InputControls = mode; }
 
@@ -158,7 +158,7 @@ internal unsafe partial class Module1
         return (List<IntPtr>)GCHandle.FromIntPtr(new IntPtr(((long*)jig)[3])).Target;
     }
 
-    internal static ipRxwInternalJig* dcz(ipRxwInternalJig* self, rensato.rxw.ipRxwJig jig)
+    internal static ipRxwInternalJig* ConstructInternalJig(ipRxwInternalJig* self, rensato.rxw.ipRxwJig jig)
     {
         for (int i = 0; i < 4; i++)
             ((long*)self)[i] = 0L;
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static rensato.rxw.dragStatus ddi(ipRxwInternalJig* self)
+    internal static rensato.rxw.dragStatus InternalJigDragIt(ipRxwInternalJig* self)
     {
         rensato.rxw.ipRxwJig jig = GetJigFromHandle((JigHandle*)((byte*)self + 32));
         int status = Host.Drag(() => (int)jig.sampler(), jig.update, JigDrawables(self).Count);
@@ -175,31 +175,31 @@ internal unsafe partial class Module1
         return (rensato.rxw.dragStatus)status;
     }
 
-    internal static rensato.rxw.dragStatus ddj(ipRxwInternalJig* self, OdGiDrawable* drawable)
+    internal static rensato.rxw.dragStatus InternalJigAppendEntityList(ipRxwInternalJig* self, OdGiDrawable* drawable)
     {
         JigDrawables(self).Add(new IntPtr(drawable));
         return rensato.rxw.dragStatus.kNormal;
     }
 
-    internal static rensato.rxw.dragStatus ddk(ipRxwInternalJig* self)
+    internal static rensato.rxw.dragStatus InternalJigClearEntityList(ipRxwInternalJig* self)
     {
         JigDrawables(self).Clear();
         return rensato.rxw.dragStatus.kNormal;
     }
 
-    internal static void elc(IcEdJig* jig, bool onoff, int mask)
+    internal static void JigSetRubberBand(IcEdJig* jig, bool onoff, int mask)
     {
         ((int*)jig)[2] = onoff ? 1 : 0;
         ((int*)jig)[3] = mask;
     }
 
-    internal static bool elb(IcEdJig* jig) { return ((int*)jig)[2] != 0; }
+    internal static bool JigIsRubberBandOn(IcEdJig* jig) { return ((int*)jig)[2] != 0; }
 
-    internal static int ekv(IcEdJig* jig) { return ((int*)jig)[4]; }
+    internal static int JigGetLastInputDataSource(IcEdJig* jig) { return ((int*)jig)[4]; }
     #endregion
 
     /// <summary>Native ctor of the menu param: zeroed, its size in the first field.</summary>
-    internal static IRX_MENU_PARAM* dvs(IRX_MENU_PARAM* self)
+    internal static IRX_MENU_PARAM* ConstructMenuParam(IRX_MENU_PARAM* self)
     {
         for (int i = 0; i < 4; i++)
             ((long*)self)[i] = 0L;
@@ -207,7 +207,7 @@ internal unsafe partial class Module1
         return self;
     }
 
-    #region internal reference (ew*) and its definition (ex*)
+    #region internal reference and its definition
     static RxInternalReference IRef(rensato.ipRxInternalReference* p) { return Wrapped<RxInternalReference>(p); }
 
     static RxInternalReferenceDefinition IRefDef(OdDbObject* p) { return Wrapped<RxInternalReferenceDefinition>(p); }
@@ -217,9 +217,9 @@ internal unsafe partial class Module1
         return Host.ObjectsOf(def.Database).OfType<RxInternalReference>().Where(r => r.DefinitionId.Equals(def.ObjectId));
     }
 
-    internal static double ewr(rensato.ipRxInternalReference* obj) { return IRef(obj).Rotation; }
+    internal static double IRefRotate(rensato.ipRxInternalReference* obj) { return IRef(obj).Rotation; }
 
-    internal static OdResult ewq(rensato.ipRxInternalReference* obj, double v)
+    internal static OdResult IRefSetRotate(rensato.ipRxInternalReference* obj, double v)
     {
         RxInternalReference iref = IRef(obj);
         if (iref == null)
@@ -228,15 +228,15 @@ internal unsafe partial class Module1
         return OdResult.eOk;
     }
 
-    internal static bool ewp(rensato.ipRxInternalReference* obj) { return IRef(obj).DrawAnno; }
+    internal static bool IRefIsDrawAnno(rensato.ipRxInternalReference* obj) { return IRef(obj).DrawAnno; }
 
-    internal static void ewo(rensato.ipRxInternalReference* obj, bool v) { IRef(obj).DrawAnno = v; }
+    internal static void IRefSetIsDrawAnno(rensato.ipRxInternalReference* obj, bool v) { IRef(obj).DrawAnno = v; }
 
-    internal static bool ewn(rensato.ipRxInternalReference* obj) { return IRef(obj).UseRefColor; }
+    internal static bool IRefIsUseRefColor(rensato.ipRxInternalReference* obj) { return IRef(obj).UseRefColor; }
 
-    internal static void ewm(rensato.ipRxInternalReference* obj, bool v) { IRef(obj).UseRefColor = v; }
+    internal static void IRefSetUseRefColor(rensato.ipRxInternalReference* obj, bool v) { IRef(obj).UseRefColor = v; }
 
-    internal static int ewh(rensato.ipRxInternalReference* obj)
+    internal static int IRefSpatialFilterDelete(rensato.ipRxInternalReference* obj)
     {
         RxInternalReference iref = IRef(obj);
         if (!iref.HasFilter)
@@ -245,7 +245,7 @@ internal unsafe partial class Module1
         return Host.RTNORM;
     }
 
-    internal static int ewg(rensato.ipRxInternalReference* obj, bool v)
+    internal static int IRefSpatialFilterSwitchOnOff(rensato.ipRxInternalReference* obj, bool v)
     {
         RxInternalReference iref = IRef(obj);
         if (!iref.HasFilter)
@@ -254,44 +254,44 @@ internal unsafe partial class Module1
         return Host.RTNORM;
     }
 
-    internal static bool ewf(rensato.ipRxInternalReference* obj) { return IRef(obj).HasFilter; }
+    internal static bool IRefSpatialFilterHasFilter(rensato.ipRxInternalReference* obj) { return IRef(obj).HasFilter; }
 
-    internal static OdDb.UnitsValue eya(OdDbObject* obj) { return (OdDb.UnitsValue)IRefDef(obj).InsertUnits; }
+    internal static OdDb.UnitsValue IRefDefInsertUnits(OdDbObject* obj) { return (OdDb.UnitsValue)IRefDef(obj).InsertUnits; }
 
-    internal static void exz(OdDbObject* obj, OdDb.UnitsValue v) { IRefDef(obj).InsertUnits = (int)v; }
+    internal static void IRefDefSetInsertUnits(OdDbObject* obj, OdDb.UnitsValue v) { IRefDef(obj).InsertUnits = (int)v; }
 
-    internal static bool exy(OdDbObject* obj) { return IRefDef(obj).AnyScale; }
+    internal static bool IRefDefAnyScale(OdDbObject* obj) { return IRefDef(obj).AnyScale; }
 
-    internal static void exx(OdDbObject* obj, bool v) { IRefDef(obj).AnyScale = v; }
+    internal static void IRefDefSetAnyScale(OdDbObject* obj, bool v) { IRefDef(obj).AnyScale = v; }
 
-    internal static bool exw(OdDbObject* obj) { return IRefDef(obj).Explodable; }
+    internal static bool IRefDefExplodable(OdDbObject* obj) { return IRefDef(obj).Explodable; }
 
-    internal static void exv(OdDbObject* obj, bool v) { IRefDef(obj).Explodable = v; }
+    internal static void IRefDefSetExplodable(OdDbObject* obj, bool v) { IRefDef(obj).Explodable = v; }
 
-    internal static double exs(OdDbObject* obj) { return IRefDef(obj).IRefRatio; }
+    internal static double IRefDefIRefRatio(OdDbObject* obj) { return IRefDef(obj).IRefRatio; }
 
-    internal static void exr(OdDbObject* obj, double v) { IRefDef(obj).IRefRatio = v; }
+    internal static void IRefDefSetIRefRatio(OdDbObject* obj, double v) { IRefDef(obj).IRefRatio = v; }
 
-    internal static bool exo(OdDbObject* obj) { return IRefDef(obj).WithoutIRef; }
+    internal static bool IRefDefWithoutIRef(OdDbObject* obj) { return IRefDef(obj).WithoutIRef; }
 
-    internal static void exn(OdDbObject* obj, bool v) { IRefDef(obj).WithoutIRef = v; }
+    internal static void IRefDefSetWithoutIRef(OdDbObject* obj, bool v) { IRefDef(obj).WithoutIRef = v; }
 
-    internal static bool exm(OdDbObject* obj) { return IRefDef(obj).ColorByLayer; }
+    internal static bool IRefDefColorByLayer(OdDbObject* obj) { return IRefDef(obj).ColorByLayer; }
 
-    internal static void exl(OdDbObject* obj, bool v) { IRefDef(obj).ColorByLayer = v; }
+    internal static void IRefDefSetColorByLayer(OdDbObject* obj, bool v) { IRefDef(obj).ColorByLayer = v; }
 
-    internal static bool exk(OdDbObject* obj) { return IRefDef(obj).ShowInvisible; }
+    internal static bool IRefDefShowInvisible(OdDbObject* obj) { return IRefDef(obj).ShowInvisible; }
 
-    internal static void exj(OdDbObject* obj, bool v) { IRefDef(obj).ShowInvisible = v; }
+    internal static void IRefDefSetShowInvisible(OdDbObject* obj, bool v) { IRefDef(obj).ShowInvisible = v; }
 
     /// <summary>Schedules the update of the references of the definition; at once when v.</summary>
-    internal static void exg(OdDbObject* obj, bool v)
+    internal static void IRefDefUpdateTargetEntity(OdDbObject* obj, bool v)
     {
         Host.ScheduledUpdates.AddRange(References(IRefDef(obj)).Select(r => r.ObjectId));
         if (v)
             Host.RunScheduler();
     }
 
-    internal static uint exe(OdDbObject* obj) { return (uint)References(IRefDef(obj)).Count(); }
+    internal static uint IRefDefReferencesSize(OdDbObject* obj) { return (uint)References(IRefDef(obj)).Count(); }
     #endregion
 }

@@ -434,7 +434,7 @@ namespace rensato.rxw
                 return 0;
             }
 
-            double ret = Module1.ewr((ipRxInternalReference*)objId);
+            double ret = Module1.IRefRotate((ipRxInternalReference*)objId);
             return ret;
         }
 
@@ -447,7 +447,7 @@ namespace rensato.rxw
                 return OdResult.eWrongObjectType;
             }
 
-            OdResult ret = Module1.ewq((ipRxInternalReference*)objId, val);
+            OdResult ret = Module1.IRefSetRotate((ipRxInternalReference*)objId, val);
             return ret;
         }
 
@@ -460,7 +460,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.ewp((ipRxInternalReference*)objId);
+            bool ret = Module1.IRefIsDrawAnno((ipRxInternalReference*)objId);
             return ret;
         }
 
@@ -470,7 +470,7 @@ namespace rensato.rxw
 
             if (openData(OdDb.OpenMode.kForWrite, ref objId))
             {
-                Module1.ewo((ipRxInternalReference*)objId, isDraw);
+                Module1.IRefSetIsDrawAnno((ipRxInternalReference*)objId, isDraw);
             }
         }
 
@@ -483,7 +483,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.ewn((ipRxInternalReference*)objId);
+            bool ret = Module1.IRefIsUseRefColor((ipRxInternalReference*)objId);
             return ret;
         }
 
@@ -493,7 +493,7 @@ namespace rensato.rxw
 
             if (openData(OdDb.OpenMode.kForWrite, ref objId))
             {
-                Module1.ewm((ipRxInternalReference*)objId, isUseRefColor);
+                Module1.IRefSetUseRefColor((ipRxInternalReference*)objId, isUseRefColor);
             }
         }
 
@@ -506,7 +506,7 @@ namespace rensato.rxw
                 return -5001;
             }
 
-            int ret = Module1.ewh((ipRxInternalReference*)objId);
+            int ret = Module1.IRefSpatialFilterDelete((ipRxInternalReference*)objId);
             return ret;
         }
 
@@ -519,7 +519,7 @@ namespace rensato.rxw
                 return -5001;
             }
 
-            int ret = Module1.ewg((ipRxInternalReference*)objId, value);
+            int ret = Module1.IRefSpatialFilterSwitchOnOff((ipRxInternalReference*)objId, value);
             return ret;
         }
 
@@ -532,7 +532,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.ewf((ipRxInternalReference*)objId);
+            bool ret = Module1.IRefSpatialFilterHasFilter((ipRxInternalReference*)objId);
             return ret;
         }
     }

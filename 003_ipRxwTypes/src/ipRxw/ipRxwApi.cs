@@ -20,7 +20,7 @@ namespace rensato.rxw
 
         public int getProductVersion()
         {
-            return Module1.era();
+            return Module1.GetProductVersion();
         }
 
         public int startTransaction()
@@ -42,7 +42,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                IntPtr pDatabase = new IntPtr(Module1.eqv(index + 1));
+                IntPtr pDatabase = new IntPtr(Module1.GetProjectDatabase(index + 1));
                 return (Database)RXObject.Create(pDatabase, false);
             }
         }
@@ -51,7 +51,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                IntPtr pDatabase = new IntPtr(Module1.equ());
+                IntPtr pDatabase = new IntPtr(Module1.GetProjectMainDatabase());
                 return (Database)RXObject.Create(pDatabase, false);
             }
         }
@@ -61,14 +61,14 @@ namespace rensato.rxw
             unsafe
             {
                 IntPtr pDatabase = new IntPtr(Module1.icdbHostApplicationServices() ==
-                    null ? null : Module1.emw(Module1.icdbHostApplicationServices()));
+                    null ? null : Module1.GetWorkingDatabase(Module1.icdbHostApplicationServices()));
                 return (Database)RXObject.Create(pDatabase, false);
             }
         }
 
         public int getProjectDatabaseCount()
         {
-            return Module1.eqt() - 1;
+            return Module1.GetProjectDatabaseCount() - 1;
         }
         public int excelConnect()
         {

@@ -13,7 +13,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                return Module1.eru((OdDbEntity*)tag.UnmanagedObject.ToPointer());
+                return Module1.AreaIsByRegion((OdDbEntity*)tag.UnmanagedObject.ToPointer());
             }
         }
 
@@ -21,7 +21,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                return Module1.ert((OdDbEntity*)tag.UnmanagedObject.ToPointer());
+                return Module1.AreaIsConstant((OdDbEntity*)tag.UnmanagedObject.ToPointer());
             }
         }
 
@@ -30,7 +30,7 @@ namespace rensato.rxw
             unsafe
             {
 
-                return Module1.ers((OdDbEntity*)tag.UnmanagedObject.ToPointer());
+                return Module1.AreaIsFeature((OdDbEntity*)tag.UnmanagedObject.ToPointer());
             }
         }
 
@@ -38,7 +38,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                return Module1.err((OdDbEntity*)tag.UnmanagedObject.ToPointer());
+                return Module1.AreaIsAnnotative((OdDbEntity*)tag.UnmanagedObject.ToPointer());
             }
         }
 
@@ -46,14 +46,14 @@ namespace rensato.rxw
         {
             unsafe
             {
-                return Module1.erq((OdDbEntity*)tag.UnmanagedObject.ToPointer());
+                return Module1.AreaIsMixed((OdDbEntity*)tag.UnmanagedObject.ToPointer());
             }
         }
         unsafe public bool isView(DBObject pObj)
         {
             unsafe
             {
-                return Module1.erp((OdDbEntity*)pObj.UnmanagedObject.ToPointer());
+                return Module1.AreaIsView((OdDbEntity*)pObj.UnmanagedObject.ToPointer());
             }
         }
 
@@ -61,7 +61,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                return Module1.erp((OdDbEntity*)pObj.UnmanagedObject.ToPointer());
+                return Module1.AreaIsView((OdDbEntity*)pObj.UnmanagedObject.ToPointer());
             }
         }
 
@@ -69,7 +69,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                return Module1.ero((OdDbObject*)pObj.UnmanagedObject.ToPointer());
+                return Module1.AreaIsSheet((OdDbObject*)pObj.UnmanagedObject.ToPointer());
             }
         }
 
@@ -78,14 +78,14 @@ namespace rensato.rxw
             unsafe
             {
 
-                return Module1.ero((OdDbEntity*)pObj.UnmanagedObject.ToPointer());
+                return Module1.AreaIsSheet((OdDbEntity*)pObj.UnmanagedObject.ToPointer());
             }
         }
         unsafe public bool existView(Database pDb)
         {
             unsafe
             {
-                return Module1.ern((OdDbDatabase*)pDb.UnmanagedObject.ToPointer());
+                return Module1.AreaExistView((OdDbDatabase*)pDb.UnmanagedObject.ToPointer());
             }
         }
 
@@ -94,7 +94,7 @@ namespace rensato.rxw
             unsafe
             {
 
-                return Module1.erm((OdDbDatabase*)pDb.UnmanagedObject.ToPointer());
+                return Module1.AreaExistSheet((OdDbDatabase*)pDb.UnmanagedObject.ToPointer());
             }
         }
     }

@@ -15,7 +15,7 @@ namespace rensato.rxw
 			{
 				return OdDb.UnitsValue.kUnitsUndefined;
 			}
-			return Module1.eya((OdDbObject*)handle);
+			return Module1.IRefDefInsertUnits((OdDbObject*)handle);
 		}
 
 		public unsafe void setInsertUnits(OdDb.UnitsValue value)
@@ -23,7 +23,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exz((OdDbObject*)handle, value);
+				Module1.IRefDefSetInsertUnits((OdDbObject*)handle, value);
 			}
 		}
 
@@ -35,7 +35,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exy((OdDbObject*)handle);
+			return Module1.IRefDefAnyScale((OdDbObject*)handle);
 		}
 
 		public unsafe void setAnyScale([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -43,7 +43,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exx((OdDbObject*)handle, value);
+				Module1.IRefDefSetAnyScale((OdDbObject*)handle, value);
 			}
 		}
 
@@ -55,7 +55,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exw((OdDbObject*)handle);
+			return Module1.IRefDefExplodable((OdDbObject*)handle);
 		}
 
 		public unsafe void setExplodable([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -63,7 +63,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exv((OdDbObject*)handle, value);
+				Module1.IRefDefSetExplodable((OdDbObject*)handle, value);
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace rensato.rxw
 			{
 				return 1.0;
 			}
-			return Module1.exs((OdDbObject*)handle);
+			return Module1.IRefDefIRefRatio((OdDbObject*)handle);
 		}
 
 		public unsafe void setIRefRatio(double value)
@@ -95,7 +95,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exr((OdDbObject*)handle, value);
+				Module1.IRefDefSetIRefRatio((OdDbObject*)handle, value);
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exo((OdDbObject*)handle);
+			return Module1.IRefDefWithoutIRef((OdDbObject*)handle);
 		}
 
 		public unsafe void setWithoutIRef([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -115,7 +115,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exn((OdDbObject*)handle, value);
+				Module1.IRefDefSetWithoutIRef((OdDbObject*)handle, value);
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exm((OdDbObject*)handle);
+			return Module1.IRefDefColorByLayer((OdDbObject*)handle);
 		}
 
 		public unsafe void setColorByLayer([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -135,7 +135,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exl((OdDbObject*)handle, value);
+				Module1.IRefDefSetColorByLayer((OdDbObject*)handle, value);
 			}
 		}
 
@@ -147,7 +147,7 @@ namespace rensato.rxw
 			{
 				return false;
 			}
-			return Module1.exk((OdDbObject*)handle);
+			return Module1.IRefDefShowInvisible((OdDbObject*)handle);
 		}
 
 		public unsafe void setShowInvisible([In][MarshalAs(UnmanagedType.U1)] bool value)
@@ -155,7 +155,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForWrite, ref handle))
 			{
-				Module1.exj((OdDbObject*)handle, value);
+				Module1.IRefDefSetShowInvisible((OdDbObject*)handle, value);
 			}
 		}
 
@@ -164,7 +164,7 @@ namespace rensato.rxw
 			IntPtr handle = IntPtr.Zero;
 			if (openData(OpenMode.ForRead, ref handle))
 			{
-				Module1.exg((OdDbObject*)handle, value);
+				Module1.IRefDefUpdateTargetEntity((OdDbObject*)handle, value);
 			}
 		}
 
@@ -175,7 +175,7 @@ namespace rensato.rxw
 			{
 				return 0u;
 			}
-			return Module1.exe((OdDbObject*)handle);
+			return Module1.IRefDefReferencesSize((OdDbObject*)handle);
 		}
 
 		[HandleProcessCorruptedStateExceptions]

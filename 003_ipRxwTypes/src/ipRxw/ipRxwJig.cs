@@ -12,13 +12,13 @@ namespace rensato.rxw
         unsafe public ipRxwJig()
         {
             m_jigImpl = null;
-            ipRxwInternalJig* jigImpl = (ipRxwInternalJig*)Module1.elk(40);
+            ipRxwInternalJig* jigImpl = (ipRxwInternalJig*)Module1.@new(40);
             ipRxwInternalJig* returnvalue;
             try
             {
                 if (jigImpl != null)
                 {
-                    returnvalue = Module1.dcz(jigImpl, this);
+                    returnvalue = Module1.ConstructInternalJig(jigImpl, this);
                 }
                 else
                 {
@@ -27,7 +27,7 @@ namespace rensato.rxw
             }
             catch
             {
-                Module1.ekn(jigImpl);
+                Module1.delete(jigImpl, 40);
                 throw;
             }
             m_jigImpl = returnvalue;
@@ -49,7 +49,7 @@ namespace rensato.rxw
             dragStatus returnvalue;
             if (jigImpl != null)
             {
-                returnvalue = Module1.ddi(jigImpl);
+                returnvalue = Module1.InternalJigDragIt(jigImpl);
             }
             else
             {
@@ -63,7 +63,7 @@ namespace rensato.rxw
             void* jigImpl = m_jigImpl;
             if (jigImpl != null)
             {
-                return Module1.ddj((ipRxwInternalJig*)jigImpl, pDrawable);
+                return Module1.InternalJigAppendEntityList((ipRxwInternalJig*)jigImpl, pDrawable);
             }
             return dragStatus.kGeneralfailure;
         }
@@ -73,7 +73,7 @@ namespace rensato.rxw
             void* jigImpl = m_jigImpl;
             if (jigImpl != null)
             {
-                return Module1.ddk((ipRxwInternalJig*)jigImpl);
+                return Module1.InternalJigClearEntityList((ipRxwInternalJig*)jigImpl);
             }
             return dragStatus.kGeneralfailure;
         }
@@ -83,7 +83,7 @@ namespace rensato.rxw
             void* jigImpl = m_jigImpl;
             if (jigImpl != null)
             {
-                Module1.elc((IcEdJig*)jigImpl, onoff, mask);
+                Module1.JigSetRubberBand((IcEdJig*)jigImpl, onoff, mask);
             }
         }
 
@@ -92,7 +92,7 @@ namespace rensato.rxw
             void* jigImpl = m_jigImpl;
             if (jigImpl != null)
             {
-                return Module1.elb((IcEdJig*)jigImpl);
+                return Module1.JigIsRubberBandOn((IcEdJig*)jigImpl);
             }
            
             return false;
@@ -103,7 +103,7 @@ namespace rensato.rxw
             void* jigImpl = m_jigImpl;
             if (jigImpl != null)
             {
-                return Module1.ekv((IcEdJig*)jigImpl);
+                return Module1.JigGetLastInputDataSource((IcEdJig*)jigImpl);
             }
            
             return 0;

@@ -22,7 +22,7 @@ namespace rensato.rxw
             {
                 if (param != null)
                 {
-                    returnvalue = Module1.dvs(param);
+                    returnvalue = Module1.ConstructMenuParam(param);
                 }
                 else
                 {

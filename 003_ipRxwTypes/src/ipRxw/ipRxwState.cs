@@ -13,7 +13,7 @@ namespace rensato.rxw
             unsafe
             {
 
-                return Module1.etu((OdDbEntity*)tag.UnmanagedObject.ToPointer());
+                return Module1.IsOIIntervalTag((OdDbEntity*)tag.UnmanagedObject.ToPointer());
             }
         }
 
@@ -22,7 +22,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                return Module1.ets((OdDbEntity*)tag.UnmanagedObject.ToPointer());
+                return Module1.IsCellTag((OdDbEntity*)tag.UnmanagedObject.ToPointer());
             }
         }
 
@@ -31,7 +31,7 @@ namespace rensato.rxw
         {
             unsafe
             {
-                return Module1.etq((OdDbDatabase*)db.UnmanagedObject.ToPointer());
+                return Module1.IsRefEditMode((OdDbDatabase*)db.UnmanagedObject.ToPointer());
             }
         }
 

@@ -11,7 +11,7 @@ namespace rensato.rxw
         public bool updateScheduler()
         {
 
-            return Module1.euy();
+            return Module1.UpdateTagScheduler();
         }
     }
 }

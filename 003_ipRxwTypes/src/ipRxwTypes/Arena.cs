@@ -23,12 +23,12 @@ internal struct Arena
     [SpecialName]
     unsafe public static void CopyFrom(Arena* A_0, Arena* A_1)
     {
-        Module1.eul(A_0, A_1);
+        Module1.AssignArena(A_0, A_1);
     }
 
     [SpecialName]
     unsafe public static void Destroy(Arena* A_0)
     {
-        Module1.euk(A_0);
+        Module1.DestroyArena(A_0);
     }
 }

@@ -32,12 +32,12 @@ public struct CoordinateBlock
     [SpecialName]
     unsafe public static void CopyFrom(CoordinateBlock* A_0, CoordinateBlock* A_1)
     {
-        Module1.eqk(A_0, A_1);
+        Module1.AssignCoordinateBlock(A_0, A_1);
     }
 
     [SpecialName]
     unsafe public static void Destroy(CoordinateBlock* A_0)
     {
-        Module1.eil(A_0);
+        Module1.DestroyCoordinateBlock(A_0);
     }
 }

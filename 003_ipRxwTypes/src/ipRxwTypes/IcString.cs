@@ -12,12 +12,12 @@ internal struct IcString
     [SpecialName]
     unsafe public static void CopyFrom(IcString* A_0, IcString* A_1)
     {
-        Module1.elj(A_0, A_1);
+        Module1.AssignIcString(A_0, A_1);
     }
 
     [SpecialName]
     unsafe public static void Destroy(IcString* A_0)
     {
-        Module1.eli(A_0);
+        Module1.DestroyIcString(A_0);
     }
 }

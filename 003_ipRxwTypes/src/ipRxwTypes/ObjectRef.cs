@@ -21,12 +21,12 @@ internal struct ObjectRef
     [SpecialName]
     unsafe public static void CopyFrom(ObjectRef* A_0, ObjectRef* A_1)
     {
-        Module1.emq(A_0, A_1);
+        Module1.AssignObjectRef(A_0, A_1);
     }
 
     [SpecialName]
     unsafe public static void Destroy(ObjectRef* A_0)
     {
-        Module1.ems(A_0);
+        Module1.DestroyObjectRef(A_0);
     }
 }

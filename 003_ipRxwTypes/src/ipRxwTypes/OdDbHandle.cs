@@ -12,6 +12,6 @@ public struct OdDbHandle
     [SpecialName]
     unsafe public static void CopyFrom(OdDbHandle* A_0, OdDbHandle* A_1)
     {
-        Module1.eqx(A_0, A_1);
+        Module1.AssignOdDbHandle(A_0, A_1);
     }
 }

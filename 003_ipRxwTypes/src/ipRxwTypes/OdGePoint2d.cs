@@ -11,6 +11,6 @@ internal struct OdGePoint2d
     [SpecialName]
     unsafe public static void CopyFrom(OdGePoint2d* A_0, OdGePoint2d* A_1)
     {
-        Module1.eoz(A_0, A_1);
+        Module1.AssignPoint2d(A_0, A_1);
     }
 }

@@ -11,6 +11,6 @@ internal struct OdGePoint3d
     [SpecialName]
     unsafe public static void CopyFrom(OdGePoint3d* A_0, OdGePoint3d* A_1)
     {
-        Module1.eld(A_0, A_1);
+        Module1.AssignPoint3d(A_0, A_1);
     }
 }

@@ -11,6 +11,6 @@ internal struct OdGeVector2d
     [SpecialName]
     unsafe public static void CopyFrom(OdGeVector2d* A_0, OdGeVector2d* A_1)
     {
-        Module1.eqm(A_0, A_1);
+        Module1.AssignVector2d(A_0, A_1);
     }
 }

@@ -11,6 +11,6 @@ internal struct OdGeVector3d
     [SpecialName]
     unsafe public static void CopyFrom(OdGeVector3d* A_0, OdGeVector3d* A_1)
     {
-        Module1.eoy(A_0, A_1);
+        Module1.AssignVector3d(A_0, A_1);
     }
 }

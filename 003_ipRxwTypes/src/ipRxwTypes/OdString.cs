@@ -12,12 +12,12 @@ internal struct OdString
     [SpecialName]
     unsafe public static void CopyFrom(OdString* A_0, OdString* A_1)
     {
-        Module1.eid(A_0, A_1);
+        Module1.AssignOdString(A_0, A_1);
     }
 
     [SpecialName]
     unsafe public static void Destroy(OdString* A_0)
     {
-        Module1.eif(A_0);
+        Module1.DestroyOdString(A_0);
     }
 }

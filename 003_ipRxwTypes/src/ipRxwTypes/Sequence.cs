@@ -13,13 +13,13 @@ namespace ATL
         [SpecialName]
         unsafe public static void CopyFrom(Sequence* A_0, Sequence* A_1)
         {
-            Module1.emr(A_0, A_1);
+            Module1.AssignSequence(A_0, A_1);
         }
 
         [SpecialName]
         unsafe public static void Destroy(Sequence* A_0)
         {
-            Module1.epg(A_0);
+            Module1.DestroySequence(A_0);
         }
     }
 }

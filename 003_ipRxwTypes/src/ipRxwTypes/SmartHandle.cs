@@ -11,12 +11,12 @@ internal struct SmartHandle
     [SpecialName]
     unsafe public static void CopyFrom(SmartHandle* A_0, SmartHandle* A_1)
     { 
-        Module1.ewe(A_0, A_1);
+        Module1.AssignSmartHandle(A_0, A_1);
     }
 
     [SpecialName]
     unsafe public static void Destroy(SmartHandle* A_0)
     {
-        Module1.ewd(A_0);
+        Module1.ReleaseSmartHandle(A_0);
     }
 }
