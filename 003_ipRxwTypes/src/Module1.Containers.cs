@@ -443,7 +443,7 @@ internal unsafe partial class Module1
         {
             if (!constructed)
             {
-                delete((void*)memory, 360ul);
+                delete(memory, 360ul);
             }
         }
         return (OdSiShape*)shape;
@@ -665,7 +665,7 @@ internal unsafe partial class Module1
 
     internal static void FreeVjNode(ListBaseVj* list, NodeWb* node)
     {
-        delete((void*)node, 144ul);
+        delete(node, 144ul);
     }
 
     internal static NodeWb* AllocateVjNode(ListBaseVj* list)
@@ -725,7 +725,7 @@ internal unsafe partial class Module1
 
     internal static void FreeVmNode(ListBaseVm* list, NodeWe* node)
     {
-        delete((void*)node, 24ul);
+        delete(node, 24ul);
     }
 
     internal static NodeWe* AllocateVmNode(ListBaseVm* list)
@@ -743,7 +743,7 @@ internal unsafe partial class Module1
 
     internal static void FreeVbNode(ListBaseVb* list, NodeWe* node)
     {
-        delete((void*)node, 24ul);
+        delete(node, 24ul);
     }
 
     internal static TreeNodeVv* CastVuToVvAlt(ListBaseVu* source)
@@ -935,7 +935,7 @@ internal unsafe partial class Module1
 
     internal static void FreeVyNode(AllocatorVf* allocator, TreeNodeVy* pointer)
     {
-        delete((void*)pointer, 48ul);
+        delete(pointer, 48ul);
     }
 
     internal static void NoOpVfPair(AllocatorVf* left, AllocatorVf* right)
@@ -949,7 +949,7 @@ internal unsafe partial class Module1
 
     internal static void FreeWbNode(AllocatorVi* allocator, NodeWb* pointer)
     {
-        delete((void*)pointer, 144ul);
+        delete(pointer, 144ul);
     }
 
     internal static CSFXMeta.LAYER* ReturnLayer(CSFXMeta.LAYER* value)
@@ -964,7 +964,7 @@ internal unsafe partial class Module1
 
     internal static void FreeWeNode(AllocatorVl* allocator, NodeWe* pointer)
     {
-        delete((void*)pointer, 24ul);
+        delete(pointer, 24ul);
     }
 
     internal static int* ReturnIntPtr(int* value)
@@ -1042,9 +1042,9 @@ internal unsafe partial class Module1
         DestroyLayer(layer);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)layer, 128ul);
+            delete(layer, 128ul);
         }
-        return (void*)layer;
+        return layer;
     }
 
     internal static TreeNodeVw* CastVgToVwAlt(ListBaseVg* source)
@@ -1172,7 +1172,7 @@ internal unsafe partial class Module1
 
     internal static void FreeXkNode(ListBaseXj* list, NodeXk* node)
     {
-        delete((void*)node, 32ul);
+        delete(node, 32ul);
     }
 
     internal static NodeXl* CastXjToXl(ListBaseXj* source)
@@ -1187,7 +1187,7 @@ internal unsafe partial class Module1
 
     internal static void FreeXkNodeFromXi(ListBaseXi* list, NodeXk* node)
     {
-        delete((void*)node, 32ul);
+        delete(node, 32ul);
     }
 
     internal static NodeXl* CastXnToXl(NodeXn* source)

@@ -50,7 +50,7 @@ partial class Module1
 
     unsafe internal static void FreeBuffer(std.NodeXm* _Al, std.NodeXk* _Ptr)
     {
-        delete((void*)_Ptr, 32ul);
+        delete(_Ptr, 32ul);
     }
 
     unsafe internal static CSFXMeta.ARRAY* PassThroughArrayPointer(CSFXMeta.ARRAY* _Val)
@@ -70,7 +70,7 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool NotEqualHandles(std.IteratorNg* self, std.IteratorNg* _Right)
     {
-        return (byte)(((byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0)) == (byte)0 ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self != *(long*)_Right;
     }
 
     unsafe internal static CSFXMeta.LAYER* LayerDataAddress(std.IteratorNg* self)
@@ -81,7 +81,7 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool NotEqualIterators(std.IteratorNi* self, std.IteratorNi* _Right)
     {
-        return (byte)(((byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0)) == (byte)0 ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self != *(long*)_Right;
     }
 
     unsafe internal static int* IntDataAddress(std.IteratorNi* self)
@@ -92,7 +92,7 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool EqualHandles(std.IteratorNg* self, std.IteratorNg* _Right)
     {
-        return (byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self == *(long*)_Right;
     }
 
     unsafe internal static ulong GetHashSeedLow(std.IteratorQk* self)
@@ -103,7 +103,7 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool EqualIterators(std.IteratorNi* self, std.IteratorNi* _Right)
     {
-        return (byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self == *(long*)_Right;
     }
 
     unsafe internal static ulong GetHashSeedHigh(std.IteratorQl* self)
@@ -151,7 +151,7 @@ partial class Module1
 
     unsafe internal static std.TreeNodeVy* CreateNodeFromValue(std.IteratorNd* self, std.NodeXc* _Val, std.IteratorNd._Copy_tag copyTag, std.ComparerBg comparer)
     {
-        return CreateTreeNode((std.ListBaseVg*)((void*)self), _Val);
+        return CreateTreeNode((std.ListBaseVg*)self, _Val);
     }
 
     unsafe internal static std.NodeXk** PassThroughNodePointer(std.NodeXk** _Val)
@@ -170,7 +170,7 @@ partial class Module1
 
     unsafe internal static std.NodeXm* CastToAllocatorPointer(std.ListBaseXj* self)
     {
-        return (std.NodeXm*)((void*)self);
+        return (std.NodeXm*)self;
     }
 
     unsafe internal static std.IteratorNk* CopyIteratorToHandle(std.ListBaseXg* self, std.IteratorNk* target)
@@ -181,7 +181,7 @@ partial class Module1
 
     unsafe internal static std.NodeXm* CastToAllocatorPointerFromNode(std.NodeXn* self)
     {
-        return (std.NodeXm*)((void*)self);
+        return (std.NodeXm*)self;
     }
 
     unsafe internal static std.IteratorNk* SetIteratorNode(std.IteratorNk* self, std.NodeXk* _Pnode, std.NodeXl* _Plist)
@@ -198,17 +198,17 @@ partial class Module1
 
     unsafe internal static std.NodeXk** CastToNodePointerPointer(std.ListBaseXj* self)
     {
-        return (std.NodeXk**)((void*)self);
+        return (std.NodeXk**)self;
     }
 
     unsafe internal static std.NodeXl* CastToListPointer(std.ListBaseXj* self)
     {
-        return (std.NodeXl*)((void*)self);
+        return (std.NodeXl*)self;
     }
 
     unsafe internal static std.NodeXl* CastToListPointerFromNode(std.NodeXn* self)
     {
-        return (std.NodeXl*)((void*)self);
+        return (std.NodeXl*)self;
     }
 
     unsafe internal static std.ListIteratorNl* SetListIteratorNode(std.ListIteratorNl* self, std.NodeXk* _Pnode, std.NodeXl* _Plist)
@@ -247,7 +247,7 @@ partial class Module1
 
     unsafe internal static void ReleaseNodeFromHandle(std.ListBaseVg* self, std.TreeNodeVy* _Pnode)
     {
-        FreeVyNode((std.AllocatorVf*)((void*)self), _Pnode);
+        FreeVyNode((std.AllocatorVf*)self, _Pnode);
     }
 
     unsafe internal static std.ListIteratorNl* CopyIteratorToListIterator(std.IteratorNk* self, std.ListIteratorNl* target)
@@ -259,7 +259,7 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool EqualIteratorsNk(std.IteratorNk* self, std.IteratorNk* _Right)
     {
-        return (byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self == *(long*)_Right;
     }
 
     unsafe internal static std.NodeXc* PassThroughValuePointer(std.NodeXc* _Arg)
@@ -281,7 +281,7 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool NotEqualListIterators(std.ListIteratorNl* self, std.ListIteratorNl* _Right)
     {
-        return (byte)(((byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0)) == (byte)0 ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self != *(long*)_Right;
     }
 
     unsafe internal static CSFXMeta.ARRAY* GetListArrayAddress(std.ListIteratorNl* self)
@@ -297,7 +297,7 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool EqualListIterators(std.ListIteratorNl* self, std.ListIteratorNl* _Right)
     {
-        return (byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self == *(long*)_Right;
     }
 
     unsafe internal static std.NodeXk* AllocateNodes(std.NodeXm* allocator, ulong _Count)
@@ -307,15 +307,15 @@ partial class Module1
         if (576460752303423487ul < _Count)
         {
             size = ulong.MaxValue;
-            block = (void*)AllocateAligned(size);
+            block = AllocateAligned(size);
         }
         else if (size >= 4096ul)
         {
-            block = (void*)AllocateAligned(size);
+            block = AllocateAligned(size);
         }
         else
         {
-            block = ((size != 0ul) ? (void*)@new(size) : null);
+            block = ((size != 0ul) ? @new(size) : null);
         }
 
         return (std.NodeXk*)block;
@@ -367,7 +367,7 @@ partial class Module1
 
     unsafe internal static std._Container_base0* GetNullContainer(std._Iterator_base0* self)
     {
-        return (std._Container_base0*)((void*)0L);
+        return (std._Container_base0*)0L;
     }
 
     unsafe internal static void InitializeIteratorBase(std._Iterator_base0* self, void* container)
@@ -410,9 +410,9 @@ partial class Module1
         DestroySubentityData(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 152ul);
+            delete(self, 152ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static void* DeleteOdString(OdString* self, uint flags)
@@ -420,9 +420,9 @@ partial class Module1
         DestroyOdString(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 8ul);
+            delete(self, 8ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static OdGsDCPoint* PassThroughDcPoint(OdGsDCPoint* self)
@@ -439,36 +439,32 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool OdPositive(double x, double tol)
     {
-        int result;
-        result = ((x > tol) ? (byte)1 : (byte)0);
-        return (byte)result != 0;
+        return x > tol;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool OdNegative(double x, double tol)
     {
-        int result;
-        result = ((x < -(tol)) ? (byte)1 : (byte)0);
-        return (byte)result != 0;
+        return x < -(tol);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool OdZero(double x, double tol)
     {
         int result, negative;
-        result = ((x > tol) ? (byte)1 : (byte)0);
+        result = (x > tol) ? 1 : 0;
 
-        if ((byte)result == 0)
+        if (result == 0)
         {
-            negative = ((x < -(tol)) ? (byte)1 : (byte)0);
-            result = ((byte)negative == 0) ? 1 : 0;
+            negative = (x < -(tol)) ? 1 : 0;
+            result = (negative == 0) ? 1 : 0;
         }
         else
         {
             result = 0;
         }
 
-        return (byte)result != 0;
+        return result != 0;
     }
 
     unsafe internal static void* DeleteSelectionSet(rensato.ipRxSelectionSet* self, uint flags)
@@ -476,9 +472,9 @@ partial class Module1
         DestroySelectionSet(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 16ul);
+            delete(self, 16ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static void* DeleteRxEnt(rensato.ipRxEnt* self, uint flags)
@@ -486,9 +482,9 @@ partial class Module1
         DestroyRxEnt(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 16ul);
+            delete(self, 16ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static void* DeleteRxTag(rensato.ipRxTag* self, uint flags)
@@ -496,9 +492,9 @@ partial class Module1
         DestroyRxTag(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 16ul);
+            delete(self, 16ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static void* DeleteRxTagReference(rensato.ipRxTagReference* self, uint flags)
@@ -506,9 +502,9 @@ partial class Module1
         DestroyRxTagReference(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 16ul);
+            delete(self, 16ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static void* DeleteRxInternalReference(rensato.ipRxInternalReference* self, uint flags)
@@ -516,9 +512,9 @@ partial class Module1
         DestroyRxInternalReference(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 16ul);
+            delete(self, 16ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static rensato.ipFactory* PassThroughFactory(rensato.ipFactory* self)
@@ -554,11 +550,11 @@ partial class Module1
         finally
         {
             if (!constructed)
-                delete((void*)temp, 24ul);
+                delete(temp, 24ul);
         }
         ConstructPoint3d((OdGePoint3d*)result, (OdGePoint3d*)source);
         if (temp != null)
-            delete((void*)temp, 24ul);
+            delete(temp, 24ul);
         return result;
     }
 
@@ -575,11 +571,11 @@ partial class Module1
         finally
         {
             if (!constructed)
-                delete((void*)temp, 16ul);
+                delete(temp, 16ul);
         }
         ConstructPoint2d((OdGePoint2d*)result, (OdGePoint2d*)source);
         if (temp != null)
-            delete((void*)temp, 16ul);
+            delete(temp, 16ul);
         return result;
     }
 
@@ -596,11 +592,11 @@ partial class Module1
         finally
         {
             if (!constructed)
-                delete((void*)temp, 16ul);
+                delete(temp, 16ul);
         }
         ConstructVector2d((OdGeVector2d*)result, (OdGeVector2d*)source);
         if (temp != null)
-            delete((void*)temp, 16ul);
+            delete(temp, 16ul);
         return result;
     }
 
@@ -617,11 +613,11 @@ partial class Module1
         finally
         {
             if (!constructed)
-                delete((void*)temp, 24ul);
+                delete(temp, 24ul);
         }
         ConstructVector3d((OdGeVector3d*)result, (OdGeVector3d*)source);
         if (temp != null)
-            delete((void*)temp, 24ul);
+            delete(temp, 24ul);
         return result;
     }
 
@@ -638,17 +634,17 @@ partial class Module1
 
     unsafe internal static char* MoveCharsForward(char* _First1, char* _First2, ulong _Count)
     {
-        return (char*)memmove((void*)_First1, (void*)_First2, _Count * 2ul);
+        return (char*)memmove(_First1, _First2, _Count * 2ul);
     }
 
     unsafe internal static void* PassThroughStringPointer(std.StringDataAdc* self)
     {
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static void* CastStringPointer(std.StringDataAdc* self)
     {
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static std.StringBuffer* PassThroughGePointer(std.StringBuffer* self)
@@ -658,12 +654,12 @@ partial class Module1
 
     unsafe internal static char* wmemmove(char* _S1, char* _S2, ulong _N)
     {
-        return (char*)memmove((void*)_S1, (void*)_S2, _N * 2ul);
+        return (char*)memmove(_S1, _S2, _N * 2ul);
     }
 
     unsafe internal static sbyte* MoveBytesForward(sbyte* _First1, sbyte* _First2, ulong _Count)
     {
-        return (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+        return (sbyte*)memmove(_First1, _First2, _Count);
     }
 
     internal static ulong PassThroughLength(ulong _Len)
@@ -676,9 +672,9 @@ partial class Module1
         DestroyIcString(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 8ul);
+            delete(self, 8ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static void* DeleteMenuItemEx(IRX_MENU_ITEMEX* self, uint flags)
@@ -686,24 +682,24 @@ partial class Module1
         DestroyMenuItemEx(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 48ul);
+            delete(self, 48ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static void ReleaseSetNodeHandle(std.SetNodeListVo* self)
     {
-        FreeSetNodes((std.SetAllocatorWw*)((void*)self), (std.SetNodeWk*)(*(long*)self));
+        FreeSetNodes((std.SetAllocatorWw*)self, (std.SetNodeWk*)(*(long*)self));
     }
 
     unsafe internal static std.SetListWj* CastToSetNodeList(std.SetNodeListVo* self)
     {
-        return (std.SetListWj*)((void*)self);
+        return (std.SetListWj*)self;
     }
 
     unsafe internal static void ReleaseSetNode(std.SetNodeListVo* self, std.SetNodeWk* _Pnode)
     {
-        FreeSetNodes((std.SetAllocatorWw*)((void*)self), _Pnode);
+        FreeSetNodes((std.SetAllocatorWw*)self, _Pnode);
     }
 
     unsafe internal static std.SetIteratorNe* CopySetIteratorToHandle(std.SetSl* self, std.SetIteratorNe* target)
@@ -714,30 +710,30 @@ partial class Module1
 
     unsafe internal static std.SetNu* AssignSetFromOther(std.SetNu* self, std.SetNu* _Right)
     {
-        AssignSetNodes((std.SetSl*)((void*)self), (std.SetSl*)((void*)_Right));
+        AssignSetNodes((std.SetSl*)self, (std.SetSl*)_Right);
         return self;
     }
 
     unsafe internal static std.SetListViewWv* CastToSetNodeView(std.SetViewWu* self)
     {
-        return (std.SetListViewWv*)((void*)self);
+        return (std.SetListViewWv*)self;
     }
 
     unsafe internal static std.SetListWj* CastToSetListPointer(std.SetListViewWv* self)
     {
-        return (std.SetListWj*)((void*)self);
+        return (std.SetListWj*)self;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool NotEqualSetIterators(std.SetIteratorNe* self, std.SetIteratorNe* _Right)
     {
-        return (byte)(((byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0)) == (byte)0 ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self != *(long*)_Right;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool EqualSetIterators(std.SetIteratorNe* self, std.SetIteratorNe* _Right)
     {
-        return (byte)((*(long*)self == *(long*)_Right) ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self == *(long*)_Right;
     }
 
     unsafe internal static std.SetIteratorNe* SetSetIteratorNode(std.SetIteratorNe* self, std.SetNodeWk* _Pnode, std.SetListWj* _Plist)
@@ -753,7 +749,7 @@ partial class Module1
 
     unsafe internal static std.SetAllocatorWw* CastToSetAllocator(std.SetNodeListVo* self)
     {
-        return (std.SetAllocatorWw*)((void*)self);
+        return (std.SetAllocatorWw*)self;
     }
 
     unsafe internal static void InitializeSetHead(std.SetNodeListVo* self)
@@ -777,14 +773,14 @@ partial class Module1
         DestroyAttachInfo(self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 304ul);
+            delete(self, 304ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static std.SetAllocatorWw* CastToSetAllocatorAlt(std.SetListViewWv* self)
     {
-        return (std.SetAllocatorWw*)((void*)self);
+        return (std.SetAllocatorWw*)self;
     }
 
     unsafe internal static std.SetNodeReferenceXa* SetListNodeReference(std.SetNodeReferenceXa* self, std.SetNodeWk* _Pnode, std.SetListWj* _Plist)
@@ -795,7 +791,7 @@ partial class Module1
 
     unsafe internal static std.SetIteratorNe* ClearSetIterator(std.SetIteratorNe* self)
     {
-        ClearSetNodeReference((std.SetNodeReferenceXa*)((void*)self));
+        ClearSetNodeReference((std.SetNodeReferenceXa*)self);
         return self;
     }
 
@@ -811,17 +807,17 @@ partial class Module1
 
     unsafe internal static std.SetAllocatorWw* CastSetAllocatorPointer(std.SetNodeListVo* self)
     {
-        return (std.SetAllocatorWw*)((void*)self);
+        return (std.SetAllocatorWw*)self;
     }
 
     unsafe internal static std.SetHeadVp* CastToSetHeadPointer(std.SetNodeListVo* self)
     {
-        return (std.SetHeadVp*)((void*)self);
+        return (std.SetHeadVp*)self;
     }
 
     unsafe internal static std.SetHeadVp* CastToSetHeadPointerAlt(std.SetNodeListVo* self)
     {
-        return (std.SetHeadVp*)((void*)self);
+        return (std.SetHeadVp*)self;
     }
 
     unsafe internal static void ReleaseSetNodeAlloc(std.SetNodeListVo* self, std.SetAllocatorWw* _Al)
@@ -830,22 +826,22 @@ partial class Module1
 
     unsafe internal static std.SetListViewWv* CastToSetViewPointer(std.SetViewWu* self)
     {
-        return (std.SetListViewWv*)((void*)self);
+        return (std.SetListViewWv*)self;
     }
 
     unsafe internal static std.SetHeadVp* CastToSetHeadFromView(std.SetViewWu* self)
     {
-        return (std.SetHeadVp*)((void*)self);
+        return (std.SetHeadVp*)self;
     }
 
     unsafe internal static std.SetHeadVp* CastToSetHeadFromViewAlt(std.SetViewWu* self)
     {
-        return (std.SetHeadVp*)((void*)self);
+        return (std.SetHeadVp*)self;
     }
 
     unsafe internal static std.SetAllocatorWw* CastToSetNodeAlloc(std.SetListViewWv* self)
     {
-        return (std.SetAllocatorWw*)((void*)self);
+        return (std.SetAllocatorWw*)self;
     }
 
     unsafe internal static std.SetNodeWk* AllocateSetNodes(std.SetAllocatorWw* allocator, ulong _Count)
@@ -855,15 +851,15 @@ partial class Module1
         if (461168601842738790ul < _Count)
         {
             size = ulong.MaxValue;
-            block = (void*)AllocateAligned(size);
+            block = AllocateAligned(size);
         }
         else if (size >= 4096ul)
         {
-            block = (void*)AllocateAligned(size);
+            block = AllocateAligned(size);
         }
         else
         {
-            block = ((size != 0ul) ? (void*)@new(size) : null);
+            block = ((size != 0ul) ? @new(size) : null);
         }
 
         return (std.SetNodeWk*)block;
@@ -884,7 +880,7 @@ partial class Module1
 
     unsafe internal static void FreeSetNodes(std.SetAllocatorWw* _Al, std.SetNodeWk* _Ptr)
     {
-        delete((void*)_Ptr, 40ul);
+        delete(_Ptr, 40ul);
     }
 
     unsafe internal static std.SetListWj* PassThroughSetListPointer(std.SetListWj* _Val)
@@ -933,7 +929,7 @@ partial class Module1
 
     unsafe internal static std.SetListWj* CastToSetListNodePointer(std.SetNodeListVo* self)
     {
-        return (std.SetListWj*)((void*)self);
+        return (std.SetListWj*)self;
     }
 
     unsafe internal static std.SetHeadVp* ReturnSetValuePointer(std.SetSl* self, std.SetHeadVp* value)
@@ -943,7 +939,7 @@ partial class Module1
 
     unsafe internal static std.SetListWj* CastToSetListNodeList(std.SetListViewWv* self)
     {
-        return (std.SetListWj*)((void*)self);
+        return (std.SetListWj*)self;
     }
 
     unsafe internal static void ReleaseSetNodePointerSlot(std.SetAllocatorWw* allocator, std.SetNodeWk** _Ptr)
@@ -981,12 +977,12 @@ partial class Module1
 
     unsafe internal static std.SetNodeWk* CreateSetNodeFromHandle(std.SetSl* self, OdDbHandle* _Val, std.SetSl._Copy_tag copyTag, std.ComparerBf comparer)
     {
-        return CreateSetNode((std.SetNodeListVo*)((void*)self), _Val);
+        return CreateSetNode((std.SetNodeListVo*)self, _Val);
     }
 
     unsafe internal static void ReleaseSetNodeFromList(std.SetNodeListVo* self, std.SetNodeWk* _Pnode)
     {
-        FreeSetNodes((std.SetAllocatorWw*)((void*)self), _Pnode);
+        FreeSetNodes((std.SetAllocatorWw*)self, _Pnode);
     }
 
     unsafe internal static OdDbHandle* PassThroughDbHandlePointer(OdDbHandle* _Arg)
@@ -1001,17 +997,17 @@ partial class Module1
 
     unsafe internal static void ReleaseIcStringHandle(std.IcStringHolderAdx* self)
     {
-        DestroyIcString((IcString*)((void*)self));
+        DestroyIcString((IcString*)self);
     }
 
     unsafe internal static void* DeleteIcStringWithFlag(std.IcStringHolderAdx* self, uint flags)
     {
-        DestroyIcString((IcString*)((void*)self));
+        DestroyIcString((IcString*)self);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)self, 16ul);
+            delete(self, 16ul);
         }
-        return (void*)self;
+        return self;
     }
 
     unsafe internal static OdString* PassThroughOdStringPointer(OdString* _Arg)
@@ -1026,7 +1022,7 @@ partial class Module1
 
     unsafe internal static void ReleaseDeleteInfo(rensato.tag.deleteInfo* self)
     {
-        DestroyTagEntityData((MitTagEntityData*)((void*)self));
+        DestroyTagEntityData((MitTagEntityData*)self);
     }
 
     internal static int HRESULT_FROM_WIN32(uint x)
@@ -1049,7 +1045,7 @@ partial class Module1
 
     unsafe internal static void RaiseWin32Exception(uint dwExceptionCode, uint dwExceptionFlags)
     {
-        RaiseException(dwExceptionCode, dwExceptionFlags, 0u, ((ulong*)(long)((void*)((void*)null))));
+        RaiseException(dwExceptionCode, dwExceptionFlags, 0u, ((ulong*)null));
     }
 
     internal static void ThrowIfFailedHResult(int hr)
@@ -1069,7 +1065,7 @@ partial class Module1
     {
         uint error;
         int hr = 0;
-        if (InitializeCriticalSectionEx((_RTL_CRITICAL_SECTION*)((void*)self), 0u, 0u) == 0)
+        if (InitializeCriticalSectionEx((_RTL_CRITICAL_SECTION*)self, 0u, 0u) == 0)
         {
             error = GetLastError();
             uint code;
@@ -1081,14 +1077,14 @@ partial class Module1
 
     unsafe internal static int DeleteCriticalSectionHandle(ATL.CComCriticalSection* self)
     {
-        DeleteCriticalSection((_RTL_CRITICAL_SECTION*)((void*)self));
+        DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
         return 0;
     }
 
     unsafe internal static char* CopyBstrToString(ATL.CComBSTR* self)
     {
         ulong value = (ulong)(*(long*)self);
-        if ((byte)((value == 0ul) ? (byte)1 : (byte)0) != 0)
+        if (value == 0ul)
         {
             return null;
         }
@@ -1102,12 +1098,12 @@ partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool IsBstrEmpty(ATL.CComBSTR* self)
     {
-        return (byte)((*(long*)self == 0L) ? (byte)1 : (byte)0) != (byte)0;
+        return *(long*)self == 0L;
     }
 
     unsafe internal static int CopyVariantFrom(ATL.CComVariant* self, tagVARIANT* pSrc)
     {
-        return VariantCopy((tagVARIANT*)((void*)self), (tagVARIANT*)pSrc);
+        return VariantCopy((tagVARIANT*)self, (tagVARIANT*)pSrc);
     }
 
     unsafe internal static void SetNilStringManager(ATL.CNilStringData* self, ATL.IAtlStringMgr* pMgr)
@@ -1166,7 +1162,7 @@ partial class Module1
 
     unsafe internal static ATL.IAtlStringMgr* CastToStringManagerInterface(ATL.CAtlStringMgr* self)
     {
-        return (ATL.IAtlStringMgr*)((void*)self);
+        return (ATL.IAtlStringMgr*)self;
     }
 
     internal static void ResetStringManagerStatics()
@@ -1190,20 +1186,20 @@ partial class Module1
 
     unsafe internal static void DestroyExceptionPtr(std.exception_ptr* self)
     {
-        __ExceptionPtrDestroy((void*)self);
+        __ExceptionPtrDestroy(self);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     unsafe internal static std.exception_ptr* AssignExceptionPtr(std.exception_ptr* self, std.exception_ptr* _Rhs)
     {
-        __ExceptionPtrCopy((void*)self, (void*)_Rhs);
+        __ExceptionPtrCopy(self, _Rhs);
         return self;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     unsafe internal static std._Container_base12* ResetContainerBase(std._Container_base12* self, std._Container_base12* other)
     {
-        *(long*)((void*)self) = (long)((void*)null);
+        *(long*)self = 0L;
         return self;
     }
 

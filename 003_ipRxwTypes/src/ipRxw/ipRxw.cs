@@ -154,14 +154,12 @@ namespace rensato.rxw
         {
             ipRxwApi rxwApi = new ipRxwApi();
             IntPtr zero = new IntPtr(0);
-            retcode code = rxwApi.colorDialog(0, m_SelectedColor, ref aCol, zero);
-            return code;
+            return rxwApi.colorDialog(0, m_SelectedColor, ref aCol, zero);
         }
 
         protected void HandleSelectedColor()
         {
-            Color color = null;
-            color = new Color();
+            Color color = new Color();
             if (base.SelectedIndex == base.Items.Count - 1)
             {
                 if (ColorBoxDialog(ref color) == retcode.IP_NORM)
@@ -217,7 +215,6 @@ namespace rensato.rxw
             string strColorname;
             strBook = aColor.BookName;
             strColorname = GetColorName(aColor, false);
-            Color dummyCol = new Color();
             aColor = Color.FromNames(strColorname, strBook);
         }
 
@@ -434,8 +431,7 @@ namespace rensato.rxw
                 return 0;
             }
 
-            double ret = Module1.IRefRotate((ipRxInternalReference*)objId);
-            return ret;
+            return Module1.IRefRotate((ipRxInternalReference*)objId);
         }
 
         public unsafe OdResult setRotate(double val)
@@ -447,8 +443,7 @@ namespace rensato.rxw
                 return OdResult.eWrongObjectType;
             }
 
-            OdResult ret = Module1.IRefSetRotate((ipRxInternalReference*)objId, val);
-            return ret;
+            return Module1.IRefSetRotate((ipRxInternalReference*)objId, val);
         }
 
         public unsafe bool IsdrawAnno()
@@ -460,8 +455,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.IRefIsDrawAnno((ipRxInternalReference*)objId);
-            return ret;
+            return Module1.IRefIsDrawAnno((ipRxInternalReference*)objId);
         }
 
         public unsafe void setIsDrawAnno(bool isDraw)
@@ -483,8 +477,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.IRefIsUseRefColor((ipRxInternalReference*)objId);
-            return ret;
+            return Module1.IRefIsUseRefColor((ipRxInternalReference*)objId);
         }
 
         public unsafe void setUseRefColor(bool isUseRefColor)
@@ -503,11 +496,10 @@ namespace rensato.rxw
 
             if (!openData(OdDb.OpenMode.kForWrite, ref objId))
             {
-                return -5001;
+                return (int)promptStatus.RTERROR;
             }
 
-            int ret = Module1.IRefSpatialFilterDelete((ipRxInternalReference*)objId);
-            return ret;
+            return Module1.IRefSpatialFilterDelete((ipRxInternalReference*)objId);
         }
 
         public unsafe int spatialFilter_SwitchOnOff(bool value)
@@ -516,11 +508,10 @@ namespace rensato.rxw
 
             if (!openData(OdDb.OpenMode.kForWrite, ref objId))
             {
-                return -5001;
+                return (int)promptStatus.RTERROR;
             }
 
-            int ret = Module1.IRefSpatialFilterSwitchOnOff((ipRxInternalReference*)objId, value);
-            return ret;
+            return Module1.IRefSpatialFilterSwitchOnOff((ipRxInternalReference*)objId, value);
         }
 
         public unsafe bool spatialFilter_HasFilter()
@@ -532,8 +523,7 @@ namespace rensato.rxw
                 return false;
             }
 
-            bool ret = Module1.IRefSpatialFilterHasFilter((ipRxInternalReference*)objId);
-            return ret;
+            return Module1.IRefSpatialFilterHasFilter((ipRxInternalReference*)objId);
         }
     }
 

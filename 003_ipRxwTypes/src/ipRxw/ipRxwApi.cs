@@ -14,8 +14,7 @@ namespace rensato.rxw
 
         public ipRxwFactory factory()
         {
-            ipRxwFactory pFactory = new ipRxwFactory();
-            return pFactory;
+            return new ipRxwFactory();
         }
 
         public int getProductVersion()
@@ -149,8 +148,8 @@ namespace rensato.rxw
         {
             unsafe
             {
-                IntPtr intPtr = ((DisposableWrapper)ent).UnmanagedObject;
-                return Module1.icedRegen((OdDbEntity*)(void*)intPtr, bAllbDraw);
+                IntPtr intPtr = ent.UnmanagedObject;
+                return Module1.icedRegen((OdDbEntity*)intPtr, bAllbDraw);
             }
         }
         public bool regen(View pGsView)
@@ -158,8 +157,8 @@ namespace rensato.rxw
             unsafe
             {
 
-                IntPtr intPtr = ((DisposableWrapper)pGsView).UnmanagedObject;
-                return Module1.icedRegen((OdGsView*)(void*)intPtr) == Icad.ErrorStatus.kOk;
+                IntPtr intPtr = pGsView.UnmanagedObject;
+                return Module1.icedRegen((OdGsView*)intPtr) == Icad.ErrorStatus.kOk;
             }
         }
 
@@ -167,8 +166,8 @@ namespace rensato.rxw
         {
             unsafe
             {
-                IntPtr intPtr = ((DisposableWrapper)ent).UnmanagedObject;
-                return Module1.icedRedraw((OdDbEntity*)(void*)intPtr, mode) == Icad.ErrorStatus.kOk;
+                IntPtr intPtr = ent.UnmanagedObject;
+                return Module1.icedRedraw((OdDbEntity*)intPtr, mode) == Icad.ErrorStatus.kOk;
             }
         }
 
@@ -176,8 +175,8 @@ namespace rensato.rxw
         {
             unsafe
             {
-                IntPtr intPtr = ((DisposableWrapper)pGsView).UnmanagedObject;
-                return Module1.icedRedraw((OdGsView*)(void*)intPtr, bAllbDraw) == Icad.ErrorStatus.kOk;
+                IntPtr intPtr = pGsView.UnmanagedObject;
+                return Module1.icedRedraw((OdGsView*)intPtr, bAllbDraw) == Icad.ErrorStatus.kOk;
             }
         }
 

@@ -91,7 +91,7 @@ internal class ModuleUninitializer : Stack
     }
 }
 
-namespace g
+namespace CrtImplementationDetails
 {
     internal static class ThisModule
     {
