@@ -440,8 +440,7 @@ namespace LanlaZa.EditorInput
       /// </summary>
       internal static Editor Create(Document objDocument)
       {
-         var retVal = new Editor(objDocument);
-         return retVal;
+         return new Editor(objDocument);
       }
       #endregion
       #region SetReactorsFilter() function
@@ -536,11 +535,7 @@ namespace LanlaZa.EditorInput
       /// <param name="options">The options for this user input operations such as prompt messages and keywords.</param>
       public PromptPointResult GetCorner(PromptCornerOptions options)
       {
-         PromptPointResult pointResult = null;
-
-         pointResult = this.DoPrompt(options);
-
-         return pointResult;
+         return this.DoPrompt(options);
       }
 
       /// <summary>
@@ -572,11 +567,7 @@ namespace LanlaZa.EditorInput
       /// <param name="options">The options for this user input operations such as prompt messages and keywords.</param>
       public PromptEntityResult GetEntity(PromptEntityOptions options)
       {
-         PromptEntityResult entity = null;
-
-         entity = this.DoPrompt(options);
-
-         return entity;
+         return this.DoPrompt(options);
       }
 
       /// <summary>
@@ -605,11 +596,7 @@ namespace LanlaZa.EditorInput
       /// <param name="options">The options for this user input operations such as prompt messages and keywords.</param>
       public PromptPointResult GetPoint(PromptPointOptions options)
       {
-         PromptPointResult pointResult = null;
-
-         pointResult = this.DoPrompt(options);
-
-         return pointResult;
+         return this.DoPrompt(options);
       }
       /// <summary>
       /// This method prompts the user to select a point on the screen.
@@ -639,9 +626,7 @@ namespace LanlaZa.EditorInput
       {
          get
          {
-            bool bRet = (NativeMethods.IsDragging() == 0) ? false : true;
-
-            return bRet;
+            return NativeMethods.IsDragging() != 0;
          }
       }
 
