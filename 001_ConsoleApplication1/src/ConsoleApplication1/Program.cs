@@ -36,8 +36,6 @@ namespace ConsoleApplication1
                     outline.Add(bookmark);
                 }
 
-                var context = file.Cloner.Context;
-
                 // 8. Serialize the PDF file!
                 file.Save(args[0] + ".tmp", org.pdfclown.files.SerializationModeEnum.Standard);
             }

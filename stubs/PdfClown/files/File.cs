@@ -17,12 +17,9 @@ namespace org.pdfclown.files
         public File(string path)
         {
             document = new documents.Document(PdfReader.Open(path, PdfDocumentOpenMode.Modify));
-            Cloner = new Cloner(this);
         }
 
         public documents.Document Document { get { return document; } }
-
-        public Cloner Cloner { get; }
 
         public void Save(string path, SerializationModeEnum mode)
         {
@@ -33,13 +30,5 @@ namespace org.pdfclown.files
         {
             document.PdfDocument.Dispose();
         }
-    }
-
-    /// <summary>Copies objects into its context file.</summary>
-    public sealed class Cloner
-    {
-        internal Cloner(File context) { Context = context; }
-
-        public File Context { get; }
     }
 }
